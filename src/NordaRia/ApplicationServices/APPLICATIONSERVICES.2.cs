@@ -1,0 +1,355 @@
+using System;
+using System.Runtime.InteropServices;
+using NordaRia.DatabaseServices;
+using NordaRia.Geometry;
+using NordaRia.Runtime;
+
+namespace NordaRia.ApplicationServices {
+  /// <summary>
+  /// Carries the global command name; the public parameterless constructor leaves GlobalCommandName
+  /// null.
+  /// </summary>
+  public sealed class CommandEventArgs : EventArgs {
+    private string m_globalcommandname;
+
+    public CommandEventArgs() {
+    }
+
+    internal CommandEventArgs(string globalcommandname) {
+      this.m_globalcommandname = globalcommandname;
+    }
+
+    public string GlobalCommandName {
+      get { return this.m_globalcommandname; }
+    }
+  }
+
+  public sealed class UnknownCommandEventArgs : EventArgs {
+    private string m_globalcommandname;
+
+    internal UnknownCommandEventArgs(string globalcommandname) {
+      this.m_globalcommandname = globalcommandname;
+    }
+
+    public string GlobalCommandName {
+      get { return this.m_globalcommandname; }
+    }
+  }
+
+  public sealed class LispWillStartEventArgs : EventArgs {
+    private string m_firstline;
+
+    internal LispWillStartEventArgs(string firstline) {
+      this.m_firstline = firstline;
+    }
+
+    public string FirstLine {
+      get { return this.m_firstline; }
+    }
+  }
+
+  /// <summary>
+  /// Veto is one-way. No member clears the flag, so once a handler vetoes, IsVetoed stays true for
+  /// later handlers and for the code that raised the event.
+  /// </summary>
+  public sealed class DocumentBeginCloseEventArgs : EventArgs {
+    private bool m_veto;
+
+    internal bool IsVetoed {
+      get { return this.m_veto; }
+    }
+
+    public DocumentBeginCloseEventArgs() {
+      this.m_veto = false;
+    }
+
+    public void Veto() {
+      this.m_veto = true;
+    }
+  }
+
+  [Wrapper("GcApDocument")]
+  public sealed partial class Document : NordaRia.Runtime.DisposableWrapper {
+    private NordaRia.EditorInput.Editor m_editor;
+    private NordaRia.GraphicsSystem.Manager m_gsManager;
+
+    // Need for Event
+    internal unsafe CDocumentReactor* m_editorReactor;
+    internal CommandEventHandler m_pCommandFailedEvent;
+    internal CommandEventHandler m_pCommandCancelledEvent;
+    internal CommandEventHandler m_pCommandEndedEvent;
+    internal EventHandler m_pCloseAbortedEvent;
+    internal EventHandler m_pLispCancelledEvent;
+    internal DocumentBeginCloseEventHandler m_pBeginDocumentCloseEvent;
+    internal EventHandler m_pCloseWillStartEvent;
+    internal EventHandler m_pLispEndedEvent;
+    internal UnknownCommandEventHandler m_pUnknownCommandEvent;
+    internal LispWillStartEventHandler m_pLispWillStartEvent;
+    internal CommandEventHandler m_pCommandWillStartEvent;
+    internal EventHandler m_pImpliedSelectionChangedEvent;
+
+    internal unsafe GcApDocument *GetImpObj() {
+      IntPtr ptr = UnmanagedObject;
+      return (GcApDocument *)ptr.ToPointer();
+    }
+
+    /// <summary>
+    /// Each Fire method checks for null because the delegate field is null until a handler is added
+    /// and again after the last one is removed. The document is always passed as the sender.
+    /// </summary>
+    internal void FireCommandFailed(CommandEventArgs e) {
+      if (m_pCommandFailedEvent != null)
+        m_pCommandFailedEvent((object)this, e);
+    }
+
+    internal void FireCommandCancelled(CommandEventArgs e) {
+      if (m_pCommandCancelledEvent != null)
+        m_pCommandCancelledEvent((object)this, e);
+    }
+
+    internal void FireCommandEnded(CommandEventArgs e) {
+      if (m_pCommandEndedEvent != null)
+        m_pCommandEndedEvent((object)this, e);
+    }
+
+    internal void FireCommandWillStart(CommandEventArgs e) {
+      if (m_pCommandWillStartEvent != null)
+        m_pCommandWillStartEvent((object)this, e);
+    }
+
+    internal void FireUnknownCommand(UnknownCommandEventArgs e) {
+      if (m_pUnknownCommandEvent != null)
+        m_pUnknownCommandEvent((object)this, e);
+    }
+
+    internal void FireLispCancelled(System.EventArgs e) {
+      if (m_pLispCancelledEvent != null)
+        m_pLispCancelledEvent((object)this, e);
+    }
+
+    internal void FireLispWillStart(LispWillStartEventArgs e) {
+      if (m_pLispWillStartEvent != null)
+        m_pLispWillStartEvent((object)this, e);
+    }
+
+    internal void FireLispEnded(EventArgs e) {
+      if (m_pLispEndedEvent != null)
+        m_pLispEndedEvent((object)this, e);
+    }
+
+    internal void FireBeginDocumentClose(DocumentBeginCloseEventArgs e) {
+      if (m_pBeginDocumentCloseEvent != null)
+        m_pBeginDocumentCloseEvent((object)this, e);
+    }
+
+    internal void FireCloseAborted(EventArgs e) {
+      if (m_pCloseAbortedEvent != null)
+        m_pCloseAbortedEvent((object)this, e);
+    }
+
+    internal void FireCloseWillStart(EventArgs e) {
+      if (m_pCloseWillStartEvent != null)
+        m_pCloseWillStartEvent((object)this, e);
+    }
+
+    internal void FireImpliedSelectionChanged(EventArgs e) {
+      if (m_pImpliedSelectionChangedEvent != null)
+        m_pImpliedSelectionChangedEvent((object)this, e);
+    }
+
+    /// <summary>
+    /// Builds a new wrapper on every call, so two calls with the same pointer give two distinct
+    /// Document objects.
+    /// </summary>
+    public static unsafe Document Create(IntPtr unmanagedPointer) {
+      return Create((GcApDocument*) unmanagedPointer.ToPointer());
+    }
+
+    internal unsafe static Document Create(GcApDocument *doc) {
+      return new Document(doc);
+    }
+
+    public static unsafe Document FromAcadDocument(Object acadDocument) {
+      // GetIUnknownForObject throws ArgumentNullException when acadDocument is null.
+      IntPtr idisp = Marshal.GetIUnknownForObject(acadDocument);
+      return Document.FromAcadDocumentWorker((IUnknown*)(idisp.ToPointer()));
+    }
+
+    /// <summary>
+    /// Always requests DocumentLockMode.Write, with both optional arguments null and the last flag
+    /// true.
+    /// </summary>
+    public NordaRia.ApplicationServices.DocumentLock LockDocument() {
+      return this.LockDocument(NordaRia.ApplicationServices.DocumentLockMode.Write, null, null, true);
+    }
+
+    public unsafe void PopDbmod() {
+      NordaRia.Runtime.Interop.Check(gcdbPopDbmod(GetImpObj()));
+    }
+
+    public NordaRia.ApplicationServices.DocumentLockMode LockMode() {
+      return this.LockMode(false);
+    }
+
+    /// <summary>
+    /// Every event pairs its own power-of-two value with reactorAddRef on add and reactorRelease on
+    /// remove. Add and remove of one event pass the same value, and no two events share a value. A
+    /// new event needs a value that is not yet used, passed in both accessors.
+    /// </summary>
+    public event System.EventHandler ImpliedSelectionChanged {
+      add {
+        m_pImpliedSelectionChangedEvent =
+          (System.EventHandler)(System.Delegate.Combine(m_pImpliedSelectionChangedEvent, value));
+        reactorAddRef(4096);
+      }
+      remove {
+        m_pImpliedSelectionChangedEvent =
+          (System.EventHandler)(System.Delegate.Remove(m_pImpliedSelectionChangedEvent, value));
+        reactorRelease(4096);
+      }
+    }
+
+    public event System.EventHandler CloseWillStart {
+      add {
+        m_pCloseWillStartEvent = (System.EventHandler)(System.Delegate.Combine(m_pCloseWillStartEvent, value));
+        reactorAddRef(2048);
+      }
+      remove {
+        m_pCloseWillStartEvent = (System.EventHandler)(System.Delegate.Remove(m_pCloseWillStartEvent, value));
+        reactorRelease(2048);
+      }
+    }
+
+    public event System.EventHandler CloseAborted {
+      add {
+        m_pCloseAbortedEvent = (System.EventHandler)(System.Delegate.Combine(m_pCloseAbortedEvent, value));
+        reactorAddRef(1024);
+      }
+      remove {
+        m_pCloseAbortedEvent = (System.EventHandler)(System.Delegate.Remove(m_pCloseAbortedEvent, value));
+        reactorRelease(1024);
+      }
+    }
+
+    public event DocumentBeginCloseEventHandler BeginDocumentClose {
+      add {
+        m_pBeginDocumentCloseEvent =
+          (DocumentBeginCloseEventHandler)(System.Delegate.Combine(m_pBeginDocumentCloseEvent, value));
+        reactorAddRef(256);
+      }
+      remove {
+        m_pBeginDocumentCloseEvent =
+          (DocumentBeginCloseEventHandler)(System.Delegate.Remove(m_pBeginDocumentCloseEvent, value));
+        reactorRelease(256);
+      }
+    }
+
+    public event System.EventHandler LispCancelled {
+      add {
+        m_pLispCancelledEvent = (System.EventHandler)(System.Delegate.Combine(m_pLispCancelledEvent, value));
+        reactorAddRef(64);
+      }
+      remove {
+        m_pLispCancelledEvent = (System.EventHandler)(System.Delegate.Remove(m_pLispCancelledEvent, value));
+        reactorRelease(64);
+      }
+    }
+
+    public event System.EventHandler LispEnded {
+      add {
+        m_pLispEndedEvent = (System.EventHandler)(System.Delegate.Combine(m_pLispEndedEvent, value));
+        reactorAddRef(512);
+      }
+      remove {
+        m_pLispEndedEvent = (System.EventHandler)(System.Delegate.Remove(m_pLispEndedEvent, value));
+        reactorRelease(512);
+      }
+    }
+
+    public event LispWillStartEventHandler LispWillStart {
+      add {
+        m_pLispWillStartEvent = (LispWillStartEventHandler)(System.Delegate.Combine(m_pLispWillStartEvent, value));
+        reactorAddRef(128);
+      }
+      remove {
+        m_pLispWillStartEvent = (LispWillStartEventHandler)(System.Delegate.Remove(m_pLispWillStartEvent, value));
+        reactorRelease(128);
+      }
+    }
+
+    public event CommandEventHandler CommandFailed {
+      add {
+        m_pCommandFailedEvent = (CommandEventHandler)(System.Delegate.Combine(m_pCommandFailedEvent, value));
+        reactorAddRef(2);
+      }
+      remove {
+        m_pCommandFailedEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandFailedEvent, value));
+        reactorRelease(2);
+      }
+    }
+
+    public event CommandEventHandler CommandCancelled {
+      add {
+        m_pCommandCancelledEvent = (CommandEventHandler)(System.Delegate.Combine(m_pCommandCancelledEvent, value));
+        reactorAddRef(4);
+      }
+      remove {
+        m_pCommandCancelledEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandCancelledEvent, value));
+        reactorRelease(4);
+      }
+    }
+
+    public event CommandEventHandler CommandEnded {
+      add {
+        m_pCommandEndedEvent = (CommandEventHandler)(System.Delegate.Combine(m_pCommandEndedEvent, value));
+        reactorAddRef(8);
+      }
+      remove {
+        m_pCommandEndedEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandEndedEvent, value));
+        reactorRelease(8);
+      }
+    }
+
+    public event CommandEventHandler CommandWillStart {
+      add {
+        m_pCommandWillStartEvent = (CommandEventHandler)(System.Delegate.Combine(m_pCommandWillStartEvent, value));
+        reactorAddRef(16);
+      }
+      remove {
+        m_pCommandWillStartEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandWillStartEvent, value));
+        reactorRelease(16);
+      }
+    }
+
+    public event UnknownCommandEventHandler UnknownCommand {
+      add {
+        m_pUnknownCommandEvent = (UnknownCommandEventHandler)(System.Delegate.Combine(m_pUnknownCommandEvent, value));
+        reactorAddRef(32);
+      }
+      remove {
+        m_pUnknownCommandEvent = (UnknownCommandEventHandler)(System.Delegate.Remove(m_pUnknownCommandEvent, value));
+        reactorRelease(32);
+      }
+    }
+
+    /// <summary>
+    /// Created on first access and cached in m_gsManager; later reads return the same wrapper.
+    /// </summary>
+    public unsafe NordaRia.GraphicsSystem.Manager GraphicsManager {
+      get {
+        if (m_gsManager == null) {
+          IntPtr ptr = new IntPtr(gcgsGetGsManager((long)0));
+          m_gsManager = new NordaRia.GraphicsSystem.Manager(ptr);
+        }
+        return m_gsManager;
+      }
+    }
+
+    /// <summary>
+    /// Evaluated through TryGetDatabase on every read; nothing is cached here.
+    /// </summary>
+    public NordaRia.DatabaseServices.Database Database {
+      get { return TryGetDatabase(); }
+    }
+  }
+}
