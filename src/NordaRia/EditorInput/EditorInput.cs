@@ -3,7 +3,6 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Collections;
 using NordaRia.ApplicationServices;
-using NordaRia.Colors;
 using NordaRia.DatabaseServices;
 using NordaRia.Geometry;
 using NordaRia.GraphicsInterface;
