@@ -1069,18 +1069,27 @@ internal partial class Module1
 
     internal static unsafe void OnSheetBegin(GcDMMReactor* a, GcDMMSheetReactorInfo* pInfo)
     {
+        // The reactor finds its Publisher through its handle slot; the args carry the host's data.
+        var publisher = PublisherOf(a);
+        publisher.raise_BeginSheet(publisher, SheetEventArgs(pInfo));
     }
 
     internal static unsafe void OnEntityBegin(GcDMMReactor* a, GcDMMEntityReactorInfo* pInfo)
     {
+        var publisher = PublisherOf(a);
+        publisher.raise_BeginEntity(publisher, EntityEventArgs(pInfo));
     }
 
     internal static unsafe void OnEntityEnd(GcDMMReactor* a, GcDMMEntityReactorInfo* pInfo)
     {
+        var publisher = PublisherOf(a);
+        publisher.raise_EndEntity(publisher, EntityEventArgs(pInfo));
     }
 
     internal static unsafe void OnSheetEnd(GcDMMReactor* a, GcDMMSheetReactorInfo* pInfo)
     {
+        var publisher = PublisherOf(a);
+        publisher.raise_EndSheet(publisher, SheetEventArgs(pInfo));
     }
 
     internal static unsafe GcDMMResourceInfo* GetResourceInfoData(ResourceInfoRef* a)

@@ -47,7 +47,7 @@ namespace NordaRia.DatabaseServices
     public sealed class ViewTableRecord : DBObject
     {
         public ViewTableRecord() : base(Host.New(new Host.ViewRecord()), true) { }
-        public Host.ViewRecord Record => Host.Get<Host.ViewRecord>(UnmanagedObject);
+        internal Host.ViewRecord Record => Host.Get<Host.ViewRecord>(UnmanagedObject);
     }
 
     /// <summary>A drawing's database; the host stand-in keeps one per document.</summary>

@@ -134,8 +134,8 @@ namespace NordaRia.ApplicationServices
 		}
 
 		/// <summary>
-		/// A true argument raises EndCustomizationMode and false raises BeginCustomizationMode, so
-		/// callers must pass the flag with that mapping in mind.
+		/// A true argument (entering) raises BeginCustomizationMode and false (leaving) raises
+		/// EndCustomizationMode.
 		/// </summary>
 		private static void FireCustomizationModeChangeEvent([MarshalAs(UnmanagedType.U1)] bool enterCustomizationMode)
 		{
@@ -145,18 +145,18 @@ namespace NordaRia.ApplicationServices
 				// Every event raised from here sends a fresh Application instance as the sender,
 				// so handlers cannot compare senders to tell one raise from another.
 				object sender = new Application();
-				if (m_pEndCustomizationModeEvent != null)
+				if (m_pBeginCustomizationModeEvent != null)
 				{
-					m_pEndCustomizationModeEvent(sender, e);
+					m_pBeginCustomizationModeEvent(sender, e);
 				}
 			}
 			else
 			{
 				EventArgs e2 = new EventArgs();
 				object sender2 = new Application();
-				if (m_pBeginCustomizationModeEvent != null)
+				if (m_pEndCustomizationModeEvent != null)
 				{
-					m_pBeginCustomizationModeEvent(sender2, e2);
+					m_pEndCustomizationModeEvent(sender2, e2);
 				}
 			}
 		}
@@ -405,11 +405,20 @@ namespace NordaRia.ApplicationServices
 		}
 
 		/// <summary>
-		/// Does nothing, so EnterModal and LeaveModal are only raised through raise_EnterModal and
-		/// raise_LeaveModal.
+		/// Raises EnterModal when a modal dialog starts and LeaveModal when it ends.
 		/// </summary>
 		internal static void OnModal([MarshalAs(UnmanagedType.U1)] bool enterModal)
 		{
+			EventArgs e = new EventArgs();
+			object sender = new Application();
+			if (enterModal)
+			{
+				raise_EnterModal(sender, e);
+			}
+			else
+			{
+				raise_LeaveModal(sender, e);
+			}
 		}
 
 		/// <summary>

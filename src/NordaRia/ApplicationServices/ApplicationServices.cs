@@ -36,7 +36,7 @@ namespace NordaRia.ApplicationServices {
  // Wrapper class for GcTransactionManager
 
   [Wrapper("GcTransactionManager")]
-  public sealed class TransactionManager : NordaRia.DatabaseServices.TransactionManager {
+  public sealed partial class TransactionManager : NordaRia.DatabaseServices.TransactionManager {
     internal TransactionManager(IntPtr unmanagedObject, bool bAutoDelete) : base(unmanagedObject, bAutoDelete) {
     }
 

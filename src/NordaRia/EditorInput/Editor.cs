@@ -347,7 +347,10 @@ namespace NordaRia.EditorInput
         }
         public PromptResult GetKeywords(string message, string[] globalKeywords)
         {
-            return GetString(new PromptStringOptions(message));
+            PromptKeywordOptions options = new PromptKeywordOptions(message);
+            foreach (string keyword in globalKeywords)
+                options.Keywords.Add(keyword, keyword, keyword, true, true);
+            return GetKeywords(options);
         }
         public PromptIntegerResult GetInteger(PromptIntegerOptions options)
         {

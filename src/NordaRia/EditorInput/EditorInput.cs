@@ -635,7 +635,7 @@ namespace NordaRia.EditorInput
 /// <summary>
 /// Prompt options for selecting an array of objects, mixed with optional keyword inputs
 /// </summary>
-    public sealed class PromptSelectionOptions
+    public sealed partial class PromptSelectionOptions
     {
         #region Constructors
         public PromptSelectionOptions()
@@ -846,7 +846,7 @@ namespace NordaRia.EditorInput
 /// Selection result object, to retrieve the user's selection call "Value" to get
 /// set of objects and "Status" to get the user input result.
 /// </summary>
-    public sealed class PromptSelectionResult : PromptResult
+    public sealed partial class PromptSelectionResult : PromptResult
     {
         #region Object Methods
         public sealed override string ToString()
@@ -880,7 +880,7 @@ namespace NordaRia.EditorInput
 /// Selection options event arguenments used while an input is taking place.
 /// A caller can access the points the user has selected so far as well as the filter object.
 /// </summary>
-    public sealed class PromptSelectionOptionsEventArgs : EventArgs
+    public sealed partial class PromptSelectionOptionsEventArgs : EventArgs
     {
         #region Object Methods
 /// <summary>

@@ -32,13 +32,11 @@ namespace NordaRia.Publishing
 			}
 		}
 
-		/// <summary>
-		/// Only the constructor sets the id.
-		/// </summary>
 		public int NodeId
 		{
 			set
 			{
+				m_nodeId = value;
 			}
 			get
 			{

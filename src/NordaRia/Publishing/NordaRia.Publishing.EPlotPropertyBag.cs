@@ -86,8 +86,8 @@ namespace NordaRia.Publishing
 	}
 
 	/// <summary>
-	/// A property set identified by id and namespace. Both constructors leave References and
-	/// Properties null.
+	/// A property set identified by id and namespace. Both constructors leave References null and
+	/// create an empty Properties collection.
 	/// </summary>
 	public sealed class EPlotPropertyBag
 	{
@@ -98,7 +98,7 @@ namespace NordaRia.Publishing
 		EPlotPropertyCollection m_propertyCollection;
 
 		/// <summary>
-		/// Every field starts null, including the property collection.
+		/// Every field starts null except the property collection, which starts empty.
 		/// </summary>
 		public EPlotPropertyBag()
 		{
@@ -106,7 +106,7 @@ namespace NordaRia.Publishing
 			m_namespaceUrl = null;
 			m_namespaceLocation = null;
 			m_references = null;
-			m_propertyCollection = null;
+			m_propertyCollection = new EPlotPropertyCollection();
 		}
 
 		public EPlotPropertyBag(String id, String namespaceUrl, String namespaceLocation)
@@ -115,11 +115,11 @@ namespace NordaRia.Publishing
 			m_namespaceUrl = namespaceUrl;
 			m_namespaceLocation = namespaceLocation;
 			m_references = null;
-			m_propertyCollection = null;
+			m_propertyCollection = new EPlotPropertyCollection();
 		}
 
 		/// <summary>
-		/// No constructor assigns the backing field, and there is no setter.
+		/// There is no setter; callers change the returned collection in place.
 		/// </summary>
 		public EPlotPropertyCollection Properties
 		{
