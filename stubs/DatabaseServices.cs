@@ -13,7 +13,6 @@ namespace NordaRia.DatabaseServices
 
         public ObjectId(IntPtr oldId) { m_id = oldId; }
 
-        public static ObjectId Null => new ObjectId(IntPtr.Zero);
         public IntPtr OldIdPtr => m_id;
         public bool IsNull => m_id == IntPtr.Zero;
 
@@ -59,10 +58,6 @@ namespace NordaRia.DatabaseServices
     public sealed class ObjectIdCollection : DisposableWrapper
     {
         public ObjectIdCollection() : base(Host.New(new System.Collections.Generic.List<ObjectId>()), true) { }
-        private System.Collections.Generic.List<ObjectId> Ids => Host.Get<System.Collections.Generic.List<ObjectId>>(UnmanagedObject);
-        public int Add(ObjectId id) { Ids.Add(id); return Ids.Count - 1; }
-        public int Count => Ids.Count;
-        public ObjectId this[int index] => Ids[index];
     }
 
     public class TransactionManager : RXObject

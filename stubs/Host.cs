@@ -49,9 +49,6 @@ internal static partial class Host
     public static T Get<T>(IntPtr p) => p != IntPtr.Zero && s_objects.TryGetValue(p, out var o) && o is T t ? t : default(T);
     public static unsafe T Get<T>(void* p) => Get<T>(new IntPtr(p));
 
-    /// <summary>Maps state to an address that the host did not allocate (an object inside another).</summary>
-    public static void Set(IntPtr p, object state) { s_objects[p] = state; }
-
     /// <summary>The native destructor: the object's state is gone, its memory stays with its owner.</summary>
     public static void Destroy(IntPtr p) { s_objects.Remove(p); }
 
@@ -183,11 +180,9 @@ internal static partial class Host
         public readonly List<HostEntity> Entities = new List<HostEntity>();
     }
 
-    /// <summary>A view table record's data: where a view looks and how much of the drawing it shows.</summary>
+    /// <summary>A view table record, as the host keeps it.</summary>
     public sealed class ViewRecord
     {
-        public Point3d Center;
-        public double Width, Height;
     }
 
     internal sealed class DatabaseState { public HostDocument Document; }

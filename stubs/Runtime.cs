@@ -10,7 +10,6 @@ namespace NordaRia.Runtime
     /// <summary>Error codes of the host's managed layer.</summary>
     public enum ErrorStatus
     {
-        OK = 0,
         NotApplicable = 3,
         InvalidInput = 5,
         NotOpenForWrite = 59,
@@ -20,7 +19,6 @@ namespace NordaRia.Runtime
     public class Exception : System.Exception
     {
         public Exception(ErrorStatus status) : base(status.ToString()) { ErrorStatus = status; }
-        public Exception(ErrorStatus status, string message) : base(message) { ErrorStatus = status; }
         public ErrorStatus ErrorStatus { get; }
     }
 
@@ -47,14 +45,7 @@ namespace NordaRia.Runtime
         }
 
         public IntPtr UnmanagedObject => m_imp;
-        public bool AutoDelete => m_autoDelete;
         public bool IsDisposed { get; private set; }
-
-        protected internal void SetUnmanagedObject(IntPtr unmanagedPointer, bool autoDelete)
-        {
-            m_imp = unmanagedPointer;
-            m_autoDelete = autoDelete;
-        }
 
         protected virtual void DeleteUnmanagedObject()
         {
@@ -102,11 +93,6 @@ namespace NordaRia.Runtime
         {
             if (returnValue != 0)
                 throw new Exception((ErrorStatus)returnValue);
-        }
-
-        internal static void Check(Oda.OdResult returnValue)
-        {
-            Check((int)returnValue);
         }
     }
 
