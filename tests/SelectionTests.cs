@@ -150,7 +150,7 @@ namespace NordaRia.Tests
             Editor ed = Drawing();
             var log = new List<string>();
             PromptSelectionOptionsEventHandler prompting = (s, e) => log.Add("prompting " + e.Options.MessageForAdding);
-            SelectionAddedEventHandler added = (s, e) => log.Add("added " + e.AddedObjects.Count + " to " + e.Selection.Count);
+            SelectionAddedEventHandler added = (s, e) => log.Add("added " + e.AddedObjects.Count + " " + e.AddedObjects[0].ObjectId + " to " + e.Selection.Count);
             SelectionRemovedEventHandler removed = (s, e) => log.Add("removed " + e.RemovedObjects.Count);
             PromptForSelectionEndingEventHandler ending = (s, e) => log.Add("ending " + e.Selection.Count);
             PromptSelectionResultEventHandler prompted = (s, e) => log.Add("prompted " + e.Result.Status);
@@ -168,7 +168,7 @@ namespace NordaRia.Tests
             ed.PromptedForSelection -= prompted;
 
             Assert.Equal(Ids(2), r.Value.GetObjectIds());
-            Assert.Equal(new[] { "prompting Objects: ", "added 1 to 0", "added 1 to 1", "removed 1", "ending 1", "prompted OK" }, log);
+            Assert.Equal(new[] { "prompting Objects: ", "added 1 " + Ids(1)[0] + " to 0", "added 1 " + Ids(2)[0] + " to 1", "removed 1", "ending 1", "prompted OK" }, log);
             Answer("1", "");
             ed.GetSelection();
             Assert.Equal(6, log.Count);

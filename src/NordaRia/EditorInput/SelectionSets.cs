@@ -58,6 +58,14 @@ namespace NordaRia.EditorInput
         }
         #endregion
 
+        #region Properties
+        public override SelectedObject this[int index]
+        {
+            // An index outside the id array throws IndexOutOfRangeException from the array.
+            get { return new SelectedObject(mIds[index], null); }
+        }
+        #endregion
+
         #region IEnumerator Members
         public object Current
         {
