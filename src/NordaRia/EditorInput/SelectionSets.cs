@@ -69,7 +69,7 @@ namespace NordaRia.EditorInput
         #region IEnumerator Members
         public object Current
         {
-            get { return new SelectedObject(mIds[mPosition], null); }
+            get { return this[mPosition]; }
         }
 
         public bool MoveNext()
