@@ -58,6 +58,7 @@ namespace NordaRia.Tests
         {
             EventHandler begin = (s, e) => m_seen.Add("begin"), end = (s, e) => m_seen.Add("end");
             Application.BeginCustomizationMode += begin; Application.EndCustomizationMode += end;
+            Application.BeginCustomizationMode -= end; Application.EndCustomizationMode -= begin;
             Host.SetCustomizationMode(true);
             Host.SetCustomizationMode(false);
             Application.BeginCustomizationMode -= begin; Application.EndCustomizationMode -= end;

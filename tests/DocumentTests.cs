@@ -168,6 +168,7 @@ namespace NordaRia.Tests
             doc.CommandEnded += handler;
             doc.CommandWillStart += handler;
             doc.CommandEnded -= handler;
+            doc.CommandEnded -= handler;
             Assert.Single(host.DocumentReactors);
             doc.CommandWillStart -= handler;
             Host.RunCommand("TOUCH");

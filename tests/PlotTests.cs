@@ -120,6 +120,23 @@ namespace NordaRia.Tests
         }
 
         [Fact]
+        public void HandlersCountAcrossManagersAndAStrayRemoveKeepsTheReactor()
+        {
+            var doc = TwoLayoutDocument();
+            var other = new PlotReactorManager();
+            EndPlotEventHandler stray = (s, e) => { };
+            Subscribe("EndPlot");
+            other.EndPlot -= stray;
+            Host.Plot(doc);
+            Assert.Equal(new[] { "EndPlot Continue" }, m_seen);
+
+            other.EndPlot += stray;
+            UnsubscribeAll();
+            other.EndPlot -= stray;
+            Assert.Empty(Host.PlotReactors);
+        }
+
+        [Fact]
         public void PlotToFileCarriesTheFileName()
         {
             var doc = TwoLayoutDocument();

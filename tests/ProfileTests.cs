@@ -36,6 +36,8 @@ namespace NordaRia.Tests
                 ev.AddEventHandler(Manager, h);
                 return h;
             }).ToArray();
+            foreach (var ev in events)
+                ev.RemoveEventHandler(Manager, (ProfileEventHandler)((s, e) => { }));
 
             Host.SetCurrentProfile("Drafting");
             Host.SaveProfile("Drafting");

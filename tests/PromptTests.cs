@@ -125,6 +125,7 @@ namespace NordaRia.Tests
             PromptPointResultEventHandler after = (s, e) => prompted = e;
             ed.PromptingForPoint += before;
             ed.PromptedForPoint += after;
+            ed.PromptingForPoint -= (s, e) => { };
             PromptPointOptions opt = new PromptPointOptions("Base point: ");
             opt.Keywords.Add("Undo", "Undo", "Undo", true, true);
             Answer("3,4", "5,6");

@@ -90,6 +90,7 @@ namespace NordaRia.Tests
             };
             Application.Publisher.BeginSheet += handler;
             m_unsubscribe.Add(() => Application.Publisher.BeginSheet -= handler);
+            Application.Publisher.BeginSheet -= (s, e) => { };
 
             Host.Publish(doc, new[] { "Model", "Layout1" }, "pub.dwf");
 
@@ -125,6 +126,7 @@ namespace NordaRia.Tests
 
             Assert.Throws<ArgumentOutOfRangeException>(() => bag.Properties[1] = property);
             Assert.Throws<ArgumentOutOfRangeException>(() => property.Attributes[0]);
+            Assert.Throws<ArgumentOutOfRangeException>(() => new Dwf3dNavigationTreeNodeCollection()[0]);
         }
     }
 }

@@ -82,8 +82,10 @@ namespace NordaRia.Tests
             var opts = new PromptSelectionOptions { MessageForAdding = "Pick or [Far]: " };
             opts.SetKeywords("[Far]", "Far");
             string typed = null;
-            opts.KeywordInput += (s, e) => { typed = e.Input; e.AddObjects(Ids(3)); };
-            Answer("far", "1", "");
+            SelectionTextInputEventHandler once = null;
+            once = (s, e) => { typed = e.Input; e.AddObjects(Ids(3)); opts.KeywordInput -= once; };
+            opts.KeywordInput += once;
+            Answer("far", "far", "1", "");
             PromptSelectionResult r = ed.GetSelection(opts);
 
             Assert.Equal("Far", typed);
@@ -95,8 +97,10 @@ namespace NordaRia.Tests
         {
             Editor ed = Drawing();
             var opts = new PromptSelectionOptions();
-            opts.UnknownInput += (s, e) => e.SetErrorMessage("No such thing: " + e.Input);
-            Answer("zz", "");
+            SelectionTextInputEventHandler once = null;
+            once = (s, e) => { e.SetErrorMessage("No such thing: " + e.Input); opts.UnknownInput -= once; };
+            opts.UnknownInput += once;
+            Answer("zz", "yy", "");
             PromptSelectionResult r = ed.GetSelection(opts);
 
             Assert.Contains("No such thing: zz", Echo.ToString());

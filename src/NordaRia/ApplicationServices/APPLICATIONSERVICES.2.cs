@@ -203,9 +203,11 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(4096);
       }
       remove {
+        System.EventHandler previous = m_pImpliedSelectionChangedEvent;
         m_pImpliedSelectionChangedEvent =
           (System.EventHandler)(System.Delegate.Remove(m_pImpliedSelectionChangedEvent, value));
-        reactorRelease(4096);
+        if (m_pImpliedSelectionChangedEvent != previous)
+          reactorRelease(4096);
       }
     }
 
@@ -215,8 +217,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(2048);
       }
       remove {
+        System.EventHandler previous = m_pCloseWillStartEvent;
         m_pCloseWillStartEvent = (System.EventHandler)(System.Delegate.Remove(m_pCloseWillStartEvent, value));
-        reactorRelease(2048);
+        if (m_pCloseWillStartEvent != previous)
+          reactorRelease(2048);
       }
     }
 
@@ -226,8 +230,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(1024);
       }
       remove {
+        System.EventHandler previous = m_pCloseAbortedEvent;
         m_pCloseAbortedEvent = (System.EventHandler)(System.Delegate.Remove(m_pCloseAbortedEvent, value));
-        reactorRelease(1024);
+        if (m_pCloseAbortedEvent != previous)
+          reactorRelease(1024);
       }
     }
 
@@ -238,9 +244,11 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(256);
       }
       remove {
+        DocumentBeginCloseEventHandler previous = m_pBeginDocumentCloseEvent;
         m_pBeginDocumentCloseEvent =
           (DocumentBeginCloseEventHandler)(System.Delegate.Remove(m_pBeginDocumentCloseEvent, value));
-        reactorRelease(256);
+        if (m_pBeginDocumentCloseEvent != previous)
+          reactorRelease(256);
       }
     }
 
@@ -250,8 +258,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(64);
       }
       remove {
+        System.EventHandler previous = m_pLispCancelledEvent;
         m_pLispCancelledEvent = (System.EventHandler)(System.Delegate.Remove(m_pLispCancelledEvent, value));
-        reactorRelease(64);
+        if (m_pLispCancelledEvent != previous)
+          reactorRelease(64);
       }
     }
 
@@ -261,8 +271,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(512);
       }
       remove {
+        System.EventHandler previous = m_pLispEndedEvent;
         m_pLispEndedEvent = (System.EventHandler)(System.Delegate.Remove(m_pLispEndedEvent, value));
-        reactorRelease(512);
+        if (m_pLispEndedEvent != previous)
+          reactorRelease(512);
       }
     }
 
@@ -272,8 +284,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(128);
       }
       remove {
+        LispWillStartEventHandler previous = m_pLispWillStartEvent;
         m_pLispWillStartEvent = (LispWillStartEventHandler)(System.Delegate.Remove(m_pLispWillStartEvent, value));
-        reactorRelease(128);
+        if (m_pLispWillStartEvent != previous)
+          reactorRelease(128);
       }
     }
 
@@ -283,8 +297,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(2);
       }
       remove {
+        CommandEventHandler previous = m_pCommandFailedEvent;
         m_pCommandFailedEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandFailedEvent, value));
-        reactorRelease(2);
+        if (m_pCommandFailedEvent != previous)
+          reactorRelease(2);
       }
     }
 
@@ -294,8 +310,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(4);
       }
       remove {
+        CommandEventHandler previous = m_pCommandCancelledEvent;
         m_pCommandCancelledEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandCancelledEvent, value));
-        reactorRelease(4);
+        if (m_pCommandCancelledEvent != previous)
+          reactorRelease(4);
       }
     }
 
@@ -305,8 +323,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(8);
       }
       remove {
+        CommandEventHandler previous = m_pCommandEndedEvent;
         m_pCommandEndedEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandEndedEvent, value));
-        reactorRelease(8);
+        if (m_pCommandEndedEvent != previous)
+          reactorRelease(8);
       }
     }
 
@@ -316,8 +336,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(16);
       }
       remove {
+        CommandEventHandler previous = m_pCommandWillStartEvent;
         m_pCommandWillStartEvent = (CommandEventHandler)(System.Delegate.Remove(m_pCommandWillStartEvent, value));
-        reactorRelease(16);
+        if (m_pCommandWillStartEvent != previous)
+          reactorRelease(16);
       }
     }
 
@@ -327,8 +349,10 @@ namespace NordaRia.ApplicationServices {
         reactorAddRef(32);
       }
       remove {
+        UnknownCommandEventHandler previous = m_pUnknownCommandEvent;
         m_pUnknownCommandEvent = (UnknownCommandEventHandler)(System.Delegate.Remove(m_pUnknownCommandEvent, value));
-        reactorRelease(32);
+        if (m_pUnknownCommandEvent != previous)
+          reactorRelease(32);
       }
     }
 

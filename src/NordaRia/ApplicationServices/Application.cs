@@ -436,8 +436,8 @@ namespace NordaRia.ApplicationServices
 		}
 
 		/// <summary>
-		/// Every add calls reactorAddRef and every remove calls reactorRelease, even when value is
-		/// null or was never subscribed, so the counts can drift from the real number of handlers.
+		/// Every add calls reactorAddRef; a remove calls reactorRelease only when it takes a
+		/// handler out of the list, so a handler that was never subscribed leaves the count alone.
 		/// </summary>
 		public static event EventHandler LeaveModal
 		{
@@ -450,8 +450,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pLeaveModalEvent;
 				m_pLeaveModalEvent = (EventHandler)Delegate.Remove(m_pLeaveModalEvent, value);
-				reactorRelease(16384);
+				if (m_pLeaveModalEvent != previous)
+					reactorRelease(16384);
 			}
 		}
 
@@ -479,8 +481,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pEnterModalEvent;
 				m_pEnterModalEvent = (EventHandler)Delegate.Remove(m_pEnterModalEvent, value);
-				reactorRelease(8192);
+				if (m_pEnterModalEvent != previous)
+					reactorRelease(8192);
 			}
 		}
 
@@ -506,8 +510,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				PreTranslateMessageEventHandler previous = m_pPreTranslateMessageEvent;
 				m_pPreTranslateMessageEvent = (PreTranslateMessageEventHandler)Delegate.Remove(m_pPreTranslateMessageEvent, value);
-				reactorRelease(32768);
+				if (m_pPreTranslateMessageEvent != previous)
+					reactorRelease(32768);
 			}
 		}
 
@@ -520,8 +526,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pIdleEvent;
 				m_pIdleEvent = (EventHandler)Delegate.Remove(m_pIdleEvent, value);
-				reactorRelease(4096);
+				if (m_pIdleEvent != previous)
+					reactorRelease(4096);
 			}
 		}
 
@@ -547,8 +555,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				TabbedDialogEventHandler previous = m_pDisplayingCustomizeDialogEvent;
 				m_pDisplayingCustomizeDialogEvent = (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingCustomizeDialogEvent, value);
-				reactorRelease(2048);
+				if (m_pDisplayingCustomizeDialogEvent != previous)
+					reactorRelease(2048);
 			}
 		}
 
@@ -570,8 +580,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				TabbedDialogEventHandler previous = m_pDisplayingDraftingSettingsDialogEvent;
 				m_pDisplayingDraftingSettingsDialogEvent = (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingDraftingSettingsDialogEvent, value);
-				reactorRelease(1024);
+				if (m_pDisplayingDraftingSettingsDialogEvent != previous)
+					reactorRelease(1024);
 			}
 		}
 
@@ -593,8 +605,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				TabbedDialogEventHandler previous = m_pDisplayingOptionDialogEvent;
 				m_pDisplayingOptionDialogEvent = (TabbedDialogEventHandler)Delegate.Remove(m_pDisplayingOptionDialogEvent, value);
-				reactorRelease(512);
+				if (m_pDisplayingOptionDialogEvent != previous)
+					reactorRelease(512);
 			}
 		}
 
@@ -616,8 +630,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pEndCustomizationModeEvent;
 				m_pEndCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pEndCustomizationModeEvent, value);
-				reactorRelease(256);
+				if (m_pEndCustomizationModeEvent != previous)
+					reactorRelease(256);
 			}
 		}
 
@@ -639,8 +655,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pBeginCustomizationModeEvent;
 				m_pBeginCustomizationModeEvent = (EventHandler)Delegate.Remove(m_pBeginCustomizationModeEvent, value);
-				reactorRelease(128);
+				if (m_pBeginCustomizationModeEvent != previous)
+					reactorRelease(128);
 			}
 		}
 
@@ -662,8 +680,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				BeginDoubleClickEventHandler previous = m_pBeginDoubleClickEvent;
 				m_pBeginDoubleClickEvent = (BeginDoubleClickEventHandler)Delegate.Remove(m_pBeginDoubleClickEvent, value);
-				reactorRelease(64);
+				if (m_pBeginDoubleClickEvent != previous)
+					reactorRelease(64);
 			}
 		}
 
@@ -685,8 +705,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				SystemVariableChangedEventHandler previous = m_pSystemVariableChangedEvent;
 				m_pSystemVariableChangedEvent = (SystemVariableChangedEventHandler)Delegate.Remove(m_pSystemVariableChangedEvent, value);
-				reactorRelease(32);
+				if (m_pSystemVariableChangedEvent != previous)
+					reactorRelease(32);
 			}
 		}
 
@@ -708,8 +730,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				SystemVariableChangingEventHandler previous = m_pSystemVariableChangingEvent;
 				m_pSystemVariableChangingEvent = (SystemVariableChangingEventHandler)Delegate.Remove(m_pSystemVariableChangingEvent, value);
-				reactorRelease(16);
+				if (m_pSystemVariableChangingEvent != previous)
+					reactorRelease(16);
 			}
 		}
 
@@ -731,8 +755,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pQuitWillStartEvent;
 				m_pQuitWillStartEvent = (EventHandler)Delegate.Remove(m_pQuitWillStartEvent, value);
-				reactorRelease(8);
+				if (m_pQuitWillStartEvent != previous)
+					reactorRelease(8);
 			}
 		}
 
@@ -754,8 +780,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pQuitAbortedEvent;
 				m_pQuitAbortedEvent = (EventHandler)Delegate.Remove(m_pQuitAbortedEvent, value);
-				reactorRelease(4);
+				if (m_pQuitAbortedEvent != previous)
+					reactorRelease(4);
 			}
 		}
 
@@ -777,8 +805,10 @@ namespace NordaRia.ApplicationServices
 			}
 			remove
 			{
+				EventHandler previous = m_pBeginQuitEvent;
 				m_pBeginQuitEvent = (EventHandler)Delegate.Remove(m_pBeginQuitEvent, value);
-				reactorRelease(2);
+				if (m_pBeginQuitEvent != previous)
+					reactorRelease(2);
 			}
 		}
 

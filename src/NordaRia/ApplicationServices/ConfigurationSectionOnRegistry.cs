@@ -47,6 +47,7 @@ namespace NordaRia.ApplicationServices
 			{
 				Module1.RegCloseKey(m_hKey);
 			}
+			m_hKey = null;
 		}
 
 		private unsafe void closeKeyOnFinalize()

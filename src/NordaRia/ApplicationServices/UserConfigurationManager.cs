@@ -128,9 +128,9 @@ namespace NordaRia.ApplicationServices
 
         /// <summary>
         /// Every accessor pairs the delegate change with a reactor call: reactorAddRef on add and
-        /// reactorRelease on remove. Each event passes its own flag. The flags are single bits from
-        /// 2 to 1024, so no two events share a bit. A new event needs an unused power of two, and
-        /// its add and remove must pass the same value.
+        /// reactorRelease on a remove that takes a handler out. Each event passes its own flag. The
+        /// flags are single bits from 2 to 1024, so no two events share a bit. A new event needs an
+        /// unused power of two, and its add and remove must pass the same value.
         /// </summary>
         public event ProfileEventHandler ProfileSaved
         {
@@ -142,8 +142,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = profileSavedEvent;
                 profileSavedEvent = (ProfileEventHandler)Delegate.Remove(profileSavedEvent, value);
-                reactorRelease(2);
+                if (profileSavedEvent != previous)
+                    reactorRelease(2);
             }
         }
 
@@ -156,8 +158,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = profileSavingEvent;
                 profileSavingEvent = (ProfileEventHandler)Delegate.Remove(profileSavingEvent, value);
-                reactorRelease(4);
+                if (profileSavingEvent != previous)
+                    reactorRelease(4);
             }
         }
 
@@ -170,8 +174,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = profileResetEvent;
                 profileResetEvent = (ProfileEventHandler)Delegate.Remove(profileResetEvent, value);
-                reactorRelease(8);
+                if (profileResetEvent != previous)
+                    reactorRelease(8);
             }
         }
 
@@ -184,8 +190,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = profileResettingEvent;
                 profileResettingEvent = (ProfileEventHandler)Delegate.Remove(profileResettingEvent, value);
-                reactorRelease(16);
+                if (profileResettingEvent != previous)
+                    reactorRelease(16);
             }
         }
 
@@ -202,8 +210,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileSavedEvent;
                 currentProfileSavedEvent = (ProfileEventHandler)Delegate.Remove(currentProfileSavedEvent, value);
-                reactorRelease(32);
+                if (currentProfileSavedEvent != previous)
+                    reactorRelease(32);
             }
         }
 
@@ -216,8 +226,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileSavingEvent;
                 currentProfileSavingEvent = (ProfileEventHandler)Delegate.Remove(currentProfileSavingEvent, value);
-                reactorRelease(64);
+                if (currentProfileSavingEvent != previous)
+                    reactorRelease(64);
             }
         }
 
@@ -230,8 +242,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileResetEvent;
                 currentProfileResetEvent = (ProfileEventHandler)Delegate.Remove(currentProfileResetEvent, value);
-                reactorRelease(128);
+                if (currentProfileResetEvent != previous)
+                    reactorRelease(128);
             }
         }
 
@@ -244,8 +258,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileResettingEvent;
                 currentProfileResettingEvent = (ProfileEventHandler)Delegate.Remove(currentProfileResettingEvent, value);
-                reactorRelease(256);
+                if (currentProfileResettingEvent != previous)
+                    reactorRelease(256);
             }
         }
 
@@ -258,8 +274,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileChangedEvent;
                 currentProfileChangedEvent = (ProfileEventHandler)Delegate.Remove(currentProfileChangedEvent, value);
-                reactorRelease(512);
+                if (currentProfileChangedEvent != previous)
+                    reactorRelease(512);
             }
         }
 
@@ -272,8 +290,10 @@ namespace NordaRia.ApplicationServices
             }
             remove
             {
+                ProfileEventHandler previous = currentProfileChangingEvent;
                 currentProfileChangingEvent = (ProfileEventHandler)Delegate.Remove(currentProfileChangingEvent, value);
-                reactorRelease(1024);
+                if (currentProfileChangingEvent != previous)
+                    reactorRelease(1024);
             }
         }
 	}

@@ -550,9 +550,12 @@ namespace NordaRia.EditorInput
             remove
             {
                 // The delegate is removed before the bit is withdrawn, mirroring the add path,
-                // which combines first and registers after.
+                // which combines first and registers after. A handler that is not in the list
+                // leaves it unchanged, and the bit is not withdrawn for it.
+                EventHandler previous = m_pEnteringQuiescentStateEvent;
                 m_pEnteringQuiescentStateEvent = Delegate.Remove(m_pEnteringQuiescentStateEvent, value) as EventHandler;
-                removeInputContextEvent(2L);
+                if (m_pEnteringQuiescentStateEvent != previous)
+                    removeInputContextEvent(2L);
             }
         }
         public event EventHandler LeavingQuiescentState
@@ -564,8 +567,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                EventHandler previous = m_pLeavingQuiescentStateEvent;
                 m_pLeavingQuiescentStateEvent = Delegate.Remove(m_pLeavingQuiescentStateEvent, value) as EventHandler;
-                removeInputContextEvent(4L);
+                if (m_pLeavingQuiescentStateEvent != previous)
+                    removeInputContextEvent(4L);
             }
         }
         public event PromptPointOptionsEventHandler PromptingForPoint
@@ -579,8 +584,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptPointOptionsEventHandler previous = m_pPromptingForPointEvent;
                 m_pPromptingForPointEvent = Delegate.Remove(m_pPromptingForPointEvent, value) as PromptPointOptionsEventHandler;
-                removeInputContextEvent(8);
+                if (m_pPromptingForPointEvent != previous)
+                    removeInputContextEvent(8);
             }
         }
         public event PromptPointResultEventHandler PromptedForPoint
@@ -592,8 +599,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptPointResultEventHandler previous = m_pPromptedForPointEvent;
                 m_pPromptedForPointEvent = Delegate.Remove(m_pPromptedForPointEvent, value) as PromptPointResultEventHandler;
-                removeInputContextEvent(16);
+                if (m_pPromptedForPointEvent != previous)
+                    removeInputContextEvent(16);
             }
         }
         public event PromptPointOptionsEventHandler PromptingForCorner
@@ -605,8 +614,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptPointOptionsEventHandler previous = m_pPromptingForCornerEvent;
                 m_pPromptingForCornerEvent = Delegate.Remove(m_pPromptingForCornerEvent, value) as PromptPointOptionsEventHandler;
-                removeInputContextEvent(32);
+                if (m_pPromptingForCornerEvent != previous)
+                    removeInputContextEvent(32);
             }
         }
         public event PromptPointResultEventHandler PromptedForCorner
@@ -618,8 +629,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptPointResultEventHandler previous = m_pPromptedForCornerEvent;
                 m_pPromptedForCornerEvent = Delegate.Remove(m_pPromptedForCornerEvent, value) as PromptPointResultEventHandler;
-                removeInputContextEvent(64);
+                if (m_pPromptedForCornerEvent != previous)
+                    removeInputContextEvent(64);
             }
         }
         public event PromptStringOptionsEventHandler PromptingForString
@@ -631,8 +644,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptStringOptionsEventHandler previous = m_pPromptingForStringEvent;
                 m_pPromptingForStringEvent = Delegate.Remove(m_pPromptingForStringEvent, value) as PromptStringOptionsEventHandler;
-                removeInputContextEvent(128);
+                if (m_pPromptingForStringEvent != previous)
+                    removeInputContextEvent(128);
             }
         }
         public event PromptStringResultEventHandler PromptedForString
@@ -644,8 +659,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptStringResultEventHandler previous = m_pPromptedForStringEvent;
                 m_pPromptedForStringEvent = Delegate.Remove(m_pPromptedForStringEvent, value) as PromptStringResultEventHandler;
-                removeInputContextEvent(256);
+                if (m_pPromptedForStringEvent != previous)
+                    removeInputContextEvent(256);
             }
         }
         public event PromptKeywordOptionsEventHandler PromptingForKeyword
@@ -657,8 +674,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptKeywordOptionsEventHandler previous = m_pPromptingForKeywordEvent;
                 m_pPromptingForKeywordEvent = Delegate.Remove(m_pPromptingForKeywordEvent, value) as PromptKeywordOptionsEventHandler;
-                removeInputContextEvent(512);
+                if (m_pPromptingForKeywordEvent != previous)
+                    removeInputContextEvent(512);
             }
         }
         public event PromptStringResultEventHandler PromptedForKeyword
@@ -670,8 +689,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptStringResultEventHandler previous = m_pPromptedForKeywordEvent;
                 m_pPromptedForKeywordEvent = Delegate.Remove(m_pPromptedForKeywordEvent, value) as PromptStringResultEventHandler;
-                removeInputContextEvent(1024);
+                if (m_pPromptedForKeywordEvent != previous)
+                    removeInputContextEvent(1024);
             }
         }
         public event PromptIntegerOptionsEventHandler PromptingForInteger
@@ -683,8 +704,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptIntegerOptionsEventHandler previous = m_pPromptingForIntegerEvent;
                 m_pPromptingForIntegerEvent = Delegate.Remove(m_pPromptingForIntegerEvent, value) as PromptIntegerOptionsEventHandler;
-                removeInputContextEvent(2048);
+                if (m_pPromptingForIntegerEvent != previous)
+                    removeInputContextEvent(2048);
             }
         }
         public event PromptIntegerResultEventHandler PromptedForInteger
@@ -696,8 +719,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptIntegerResultEventHandler previous = m_pPromptedForIntegerEvent;
                 m_pPromptedForIntegerEvent = Delegate.Remove(m_pPromptedForIntegerEvent, value) as PromptIntegerResultEventHandler;
-                removeInputContextEvent(4096);
+                if (m_pPromptedForIntegerEvent != previous)
+                    removeInputContextEvent(4096);
             }
         }
         public event PromptDoubleOptionsEventHandler PromptingForDouble
@@ -709,8 +734,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptDoubleOptionsEventHandler previous = m_pPromptingForDoubleEvent;
                 m_pPromptingForDoubleEvent = Delegate.Remove(m_pPromptingForDoubleEvent, value) as PromptDoubleOptionsEventHandler;
-                removeInputContextEvent(8192);
+                if (m_pPromptingForDoubleEvent != previous)
+                    removeInputContextEvent(8192);
             }
         }
         public event PromptDoubleResultEventHandler PromptedForDouble
@@ -722,8 +749,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptDoubleResultEventHandler previous = m_pPromptedForDoubleEvent;
                 m_pPromptedForDoubleEvent = Delegate.Remove(m_pPromptedForDoubleEvent, value) as PromptDoubleResultEventHandler;
-                removeInputContextEvent(16384);
+                if (m_pPromptedForDoubleEvent != previous)
+                    removeInputContextEvent(16384);
             }
         }
         public event PromptDistanceOptionsEventHandler PromptingForDistance
@@ -735,8 +764,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptDistanceOptionsEventHandler previous = m_pPromptingForDistanceEvent;
                 m_pPromptingForDistanceEvent = Delegate.Remove(m_pPromptingForDistanceEvent, value) as PromptDistanceOptionsEventHandler;
-                removeInputContextEvent(32768);
+                if (m_pPromptingForDistanceEvent != previous)
+                    removeInputContextEvent(32768);
             }
         }
         public event PromptDoubleResultEventHandler PromptedForDistance
@@ -748,8 +779,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptDoubleResultEventHandler previous = m_pPromptedForDistanceEvent;
                 m_pPromptedForDistanceEvent = Delegate.Remove(m_pPromptedForDistanceEvent, value) as PromptDoubleResultEventHandler;
-                removeInputContextEvent(65536);
+                if (m_pPromptedForDistanceEvent != previous)
+                    removeInputContextEvent(65536);
             }
         }
         public event PromptAngleOptionsEventHandler PromptingForAngle
@@ -761,8 +794,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptAngleOptionsEventHandler previous = m_pPromptingForAngleEvent;
                 m_pPromptingForAngleEvent = Delegate.Remove(m_pPromptingForAngleEvent, value) as PromptAngleOptionsEventHandler;
-                removeInputContextEvent(131072);
+                if (m_pPromptingForAngleEvent != previous)
+                    removeInputContextEvent(131072);
             }
         }
         public event PromptDoubleResultEventHandler PromptedForAngle
@@ -774,8 +809,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptDoubleResultEventHandler previous = m_pPromptedForAngleEvent;
                 m_pPromptedForAngleEvent = Delegate.Remove(m_pPromptedForAngleEvent, value) as PromptDoubleResultEventHandler;
-                removeInputContextEvent(262144);
+                if (m_pPromptedForAngleEvent != previous)
+                    removeInputContextEvent(262144);
             }
         }
         public event DraggingEventHandler Dragging
@@ -787,8 +824,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                DraggingEventHandler previous = m_pDraggingEvent;
                 m_pDraggingEvent = Delegate.Remove(m_pDraggingEvent, value) as DraggingEventHandler;
-                removeInputContextEvent(524288);
+                if (m_pDraggingEvent != previous)
+                    removeInputContextEvent(524288);
             }
         }
         public event DraggingEndedEventHandler DraggingEnded
@@ -800,8 +839,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                DraggingEndedEventHandler previous = m_pDraggingEndedEvent;
                 m_pDraggingEndedEvent = Delegate.Remove(m_pDraggingEndedEvent, value) as DraggingEndedEventHandler;
-                removeInputContextEvent(1048576);
+                if (m_pDraggingEndedEvent != previous)
+                    removeInputContextEvent(1048576);
             }
         }
         public event PromptEntityOptionsEventHandler PromptingForEntity
@@ -813,8 +854,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptEntityOptionsEventHandler previous = m_pPromptingForEntityEvent;
                 m_pPromptingForEntityEvent = Delegate.Remove(m_pPromptingForEntityEvent, value) as PromptEntityOptionsEventHandler;
-                removeInputContextEvent(2097152);
+                if (m_pPromptingForEntityEvent != previous)
+                    removeInputContextEvent(2097152);
             }
         }
         public event PromptEntityResultEventHandler PromptedForEntity
@@ -826,8 +869,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptEntityResultEventHandler previous = m_pPromptedForEntityEvent;
                 m_pPromptedForEntityEvent = Delegate.Remove(m_pPromptedForEntityEvent, value) as PromptEntityResultEventHandler;
-                removeInputContextEvent(4194304);
+                if (m_pPromptedForEntityEvent != previous)
+                    removeInputContextEvent(4194304);
             }
         }
         public event PromptNestedEntityOptionsEventHandler PromptingForNestedEntity
@@ -839,8 +884,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptNestedEntityOptionsEventHandler previous = m_pPromptingForNestedEntityEvent;
                 m_pPromptingForNestedEntityEvent = Delegate.Remove(m_pPromptingForNestedEntityEvent, value) as PromptNestedEntityOptionsEventHandler;
-                removeInputContextEvent(8388608);
+                if (m_pPromptingForNestedEntityEvent != previous)
+                    removeInputContextEvent(8388608);
             }
         }
         public event PromptNestedEntityResultEventHandler PromptedForNestedEntity
@@ -852,8 +899,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptNestedEntityResultEventHandler previous = m_pPromptedForNestedEntityEvent;
                 m_pPromptedForNestedEntityEvent = Delegate.Remove(m_pPromptedForNestedEntityEvent, value) as PromptNestedEntityResultEventHandler;
-                removeInputContextEvent(16777216);
+                if (m_pPromptedForNestedEntityEvent != previous)
+                    removeInputContextEvent(16777216);
             }
         }
         public event PromptForEntityEndingEventHandler PromptForEntityEnding
@@ -865,8 +914,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptForEntityEndingEventHandler previous = m_pPromptForEntityEndingEvent;
                 m_pPromptForEntityEndingEvent = Delegate.Remove(m_pPromptForEntityEndingEvent, value) as PromptForEntityEndingEventHandler;
-                removeInputContextEvent(33554432);
+                if (m_pPromptForEntityEndingEvent != previous)
+                    removeInputContextEvent(33554432);
             }
         }
         public event PromptSelectionOptionsEventHandler PromptingForSelection
@@ -878,8 +929,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptSelectionOptionsEventHandler previous = m_pPromptingForSelectionEvent;
                 m_pPromptingForSelectionEvent = Delegate.Remove(m_pPromptingForSelectionEvent, value) as PromptSelectionOptionsEventHandler;
-                removeInputContextEvent(67108864);
+                if (m_pPromptingForSelectionEvent != previous)
+                    removeInputContextEvent(67108864);
             }
         }
         public event PromptSelectionResultEventHandler PromptedForSelection
@@ -891,8 +944,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptSelectionResultEventHandler previous = m_pPromptedForSelectionEvent;
                 m_pPromptedForSelectionEvent = Delegate.Remove(m_pPromptedForSelectionEvent, value) as PromptSelectionResultEventHandler;
-                removeInputContextEvent(134217728);
+                if (m_pPromptedForSelectionEvent != previous)
+                    removeInputContextEvent(134217728);
             }
         }
         public event PromptForSelectionEndingEventHandler PromptForSelectionEnding
@@ -904,8 +959,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                PromptForSelectionEndingEventHandler previous = m_pPromptForSelectionEndingEvent;
                 m_pPromptForSelectionEndingEvent = Delegate.Remove(m_pPromptForSelectionEndingEvent, value) as PromptForSelectionEndingEventHandler;
-                removeInputContextEvent(268435456);
+                if (m_pPromptForSelectionEndingEvent != previous)
+                    removeInputContextEvent(268435456);
             }
         }
         public event SelectionAddedEventHandler SelectionAdded
@@ -917,8 +974,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                SelectionAddedEventHandler previous = m_pSelectionAddedEvent;
                 m_pSelectionAddedEvent = Delegate.Remove(m_pSelectionAddedEvent, value) as SelectionAddedEventHandler;
-                removeInputContextEvent(536870912);
+                if (m_pSelectionAddedEvent != previous)
+                    removeInputContextEvent(536870912);
             }
         }
         public event SelectionRemovedEventHandler SelectionRemoved
@@ -930,8 +989,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                SelectionRemovedEventHandler previous = m_pSelectionRemovedEvent;
                 m_pSelectionRemovedEvent = Delegate.Remove(m_pSelectionRemovedEvent, value) as SelectionRemovedEventHandler;
-                removeInputContextEvent(1073741824);
+                if (m_pSelectionRemovedEvent != previous)
+                    removeInputContextEvent(1073741824);
             }
         }
         public event RolloverEventHandler Rollover
@@ -946,8 +1007,10 @@ namespace NordaRia.EditorInput
             }
             remove
             {
+                RolloverEventHandler previous = m_pRolloverEvent;
                 m_pRolloverEvent = Delegate.Remove(m_pRolloverEvent, value) as RolloverEventHandler;
-                removeInputContextEvent(0x80000000L);
+                if (m_pRolloverEvent != previous)
+                    removeInputContextEvent(0x80000000L);
             }
         }
 

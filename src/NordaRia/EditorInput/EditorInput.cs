@@ -805,9 +805,10 @@ namespace NordaRia.EditorInput
         private unsafe resbuf* keywordCallback(char* pszInput)
         {
             SelectionTextInputEventArgs args = new SelectionTextInputEventArgs(pszInput);
-            // Raising the event needs at least one subscriber, because the delegate field stays
-            // null until a handler is added and invoking null throws NullReferenceException.
-            mKeywordInputEvent(this, args);
+            // The delegate field is null while no handler is subscribed (the last one may have
+            // removed itself during the prompt), and the reply is then built from untouched args.
+            if (mKeywordInputEvent != null)
+                mKeywordInputEvent(this, args);
             // The reply handed back to the native prompt is built from the args after every
             // handler has run, so changes made by handlers are included.
             return args.GetResbuf();
@@ -816,9 +817,9 @@ namespace NordaRia.EditorInput
         private unsafe resbuf* unknownCallback(char* pszInput)
         {
             SelectionTextInputEventArgs args = new SelectionTextInputEventArgs(pszInput);
-            // Raising the event needs at least one subscriber; with none, the null delegate throws
-            // when invoked.
-            mUnknownInputEvent(this, args);
+            // With no subscriber left, the event is skipped, as for keywords.
+            if (mUnknownInputEvent != null)
+                mUnknownInputEvent(this, args);
             return args.GetResbuf();
         }
         #endregion
@@ -856,10 +857,9 @@ namespace NordaRia.EditorInput
 
         public sealed override string ToString(IFormatProvider provider)
         {
-            // The base class's status is formatted, not the private mStatus field. With a set
-            // whose ToString returns null, the output is "(<status>,), " with an empty tail.
+            // The base class's status is formatted, not the private mStatus field, then the set.
             SelectionSet a = mValue;
-            return string.Format("({0},), {1}", Status, a);
+            return string.Format("({0},{1})", Status, a);
         }
         #endregion
 

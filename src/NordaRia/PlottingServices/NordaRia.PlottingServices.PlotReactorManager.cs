@@ -8,8 +8,8 @@ namespace NordaRia.PlottingServices
 	public sealed partial class PlotReactorManager
 	{
         /// <summary>
-        /// Handler lists are static, so every instance shares them. m_nHandlers counts
-        /// subscriptions across all eight events together.
+        /// Handler lists are static, so every instance shares them, with the reactor. m_nHandlers
+        /// counts subscriptions across all eight events together.
         /// </summary>
         private static BeginPlotEventHandler m_BeginPlot;
         /// <summary>	
@@ -20,7 +20,7 @@ namespace NordaRia.PlottingServices
         public event BeginPlotEventHandler BeginPlot
         {
             // Each add is paired with one count change here and one DecrementHandlerCount call in
-            // remove, so the shared count tracks subscriptions.
+            // the remove that takes it out, so the shared count tracks subscriptions.
             add
             {
                 // Delegate.Combine returns a new invocation list, so the field is reassigned
@@ -30,10 +30,13 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                BeginPlotEventHandler previous = m_BeginPlot;
                 // Delegate.Remove returns null once the last handler is gone; the raise methods
-                // rely on that null check.
+                // rely on that null check. A handler that was never added leaves the list as it
+                // was, and the count with it.
                 m_BeginPlot = (BeginPlotEventHandler)System.Delegate.Remove(m_BeginPlot, value);
-                DecrementHandlerCount();
+                if (m_BeginPlot != previous)
+                    DecrementHandlerCount();
             }
         }
         /// <summary>
@@ -81,8 +84,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                BeginDocumentEventHandler previous = m_BeginDocument;
                 m_BeginDocument = (BeginDocumentEventHandler)System.Delegate.Remove(m_BeginDocument, value);
-                DecrementHandlerCount();
+                if (m_BeginDocument != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -107,8 +112,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                BeginPageEventHandler previous = m_BeginPage;
                 m_BeginPage = (BeginPageEventHandler)System.Delegate.Remove(m_BeginPage, value);
-                DecrementHandlerCount();
+                if (m_BeginPage != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -133,8 +140,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                EndPageEventHandler previous = m_EndPage;
                 m_EndPage = (EndPageEventHandler)System.Delegate.Remove(m_EndPage, value);
-                DecrementHandlerCount();
+                if (m_EndPage != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -159,8 +168,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                EndDocumentEventHandler previous = m_EndDocument;
                 m_EndDocument = (EndDocumentEventHandler)System.Delegate.Remove(m_EndDocument, value);
-                DecrementHandlerCount();
+                if (m_EndDocument != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -185,8 +196,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                EndPlotEventHandler previous = m_EndPlot;
                 m_EndPlot = (EndPlotEventHandler)System.Delegate.Remove(m_EndPlot, value);
-                DecrementHandlerCount();
+                if (m_EndPlot != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -211,8 +224,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                PlotCancelledEventHandler previous = m_PlotCancelled;
                 m_PlotCancelled = (PlotCancelledEventHandler)System.Delegate.Remove(m_PlotCancelled, value);
-                DecrementHandlerCount();
+                if (m_PlotCancelled != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -237,8 +252,10 @@ namespace NordaRia.PlottingServices
             }
             remove
             {
+                PageCancelledEventHandler previous = m_PageCancelled;
                 m_PageCancelled = (PageCancelledEventHandler)System.Delegate.Remove(m_PageCancelled, value);
-                DecrementHandlerCount();
+                if (m_PageCancelled != previous)
+                    DecrementHandlerCount();
             }
         }
         [SpecialName]
@@ -256,6 +273,6 @@ namespace NordaRia.PlottingServices
         /// This is a raw native pointer that the garbage collector does not track; its lifetime is
         /// managed by the native side.
         /// </summary>
-        unsafe private CPlotReactor* m_pPlotReactor;
+        unsafe private static CPlotReactor* m_pPlotReactor;
     }
 }

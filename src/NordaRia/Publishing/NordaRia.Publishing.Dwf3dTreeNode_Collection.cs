@@ -52,7 +52,7 @@ namespace NordaRia.Publishing
 	/// </summary>
 	public sealed class Dwf3dNavigationTreeNodeCollection
 	{
-		private ArrayList m_TreeNodes;
+		private ArrayList m_TreeNodes = new ArrayList();
 		public Dwf3dNavigationTreeNode this[int index]
 		{
 			get

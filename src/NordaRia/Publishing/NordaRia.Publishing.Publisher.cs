@@ -29,8 +29,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				AboutToBeginBackgroundPublishingEventHandler previous = m_AboutToBeginBackgroundPublishing;
 				m_AboutToBeginBackgroundPublishing = (AboutToBeginBackgroundPublishingEventHandler)System.Delegate.Remove(m_AboutToBeginBackgroundPublishing, value);
-				DecrementHandlerCount();
+				if (m_AboutToBeginBackgroundPublishing != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -50,8 +52,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				AboutToBeginPublishingEventHandler previous = m_AboutToBeginPublishing;
 				m_AboutToBeginPublishing = (AboutToBeginPublishingEventHandler)System.Delegate.Remove(m_AboutToBeginPublishing, value);
-				DecrementHandlerCount();
+				if (m_AboutToBeginPublishing != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -71,8 +75,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				BeginPublishingSheetEventHandler previous = m_BeginPublishingSheet;
 				m_BeginPublishingSheet = (BeginPublishingSheetEventHandler)System.Delegate.Remove(m_BeginPublishingSheet, value);
-				DecrementHandlerCount();
+				if (m_BeginPublishingSheet != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -92,8 +98,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				BeginSheetEventHandler previous = m_BeginSheet;
 				m_BeginSheet = (BeginSheetEventHandler)System.Delegate.Remove(m_BeginSheet, value);
-				DecrementHandlerCount();
+				if (m_BeginSheet != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -113,8 +121,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				BeginEntityEventHandler previous = m_BeginEntity;
 				m_BeginEntity = (BeginEntityEventHandler)System.Delegate.Remove(m_BeginEntity, value);
-				DecrementHandlerCount();
+				if (m_BeginEntity != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -134,8 +144,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				EndEntityEventHandler previous = m_EndEntity;
 				m_EndEntity = (EndEntityEventHandler)System.Delegate.Remove(m_EndEntity, value);
-				DecrementHandlerCount();
+				if (m_EndEntity != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -155,8 +167,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				EndSheetEventHandler previous = m_EndSheet;
 				m_EndSheet = (EndSheetEventHandler)System.Delegate.Remove(m_EndSheet, value);
-				DecrementHandlerCount();
+				if (m_EndSheet != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -176,8 +190,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				BeginAggregationEventHandler previous = m_BeginAggregation;
 				m_BeginAggregation = (BeginAggregationEventHandler)System.Delegate.Remove(m_BeginAggregation, value);
-				DecrementHandlerCount();
+				if (m_BeginAggregation != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -197,8 +213,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				AboutToMoveFileEventHandler previous = m_AboutToMoveFile;
 				m_AboutToMoveFile = (AboutToMoveFileEventHandler)System.Delegate.Remove(m_AboutToMoveFile, value);
-				DecrementHandlerCount();
+				if (m_AboutToMoveFile != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -218,8 +236,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				AboutToEndPublishingEventHandler previous = m_AboutToEndPublishing;
 				m_AboutToEndPublishing = (AboutToEndPublishingEventHandler)System.Delegate.Remove(m_AboutToEndPublishing, value);
-				DecrementHandlerCount();
+				if (m_AboutToEndPublishing != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -239,8 +259,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				EndPublishEventHandler previous = m_EndPublish;
 				m_EndPublish = (EndPublishEventHandler)System.Delegate.Remove(m_EndPublish, value);
-				DecrementHandlerCount();
+				if (m_EndPublish != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -260,8 +282,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				CancelledOrFailedPublishingEventHandler previous = m_CancelledOrFailedPublishing;
 				m_CancelledOrFailedPublishing = (CancelledOrFailedPublishingEventHandler)System.Delegate.Remove(m_CancelledOrFailedPublishing, value);
-				DecrementHandlerCount();
+				if (m_CancelledOrFailedPublishing != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
@@ -281,8 +305,10 @@ namespace NordaRia.Publishing
 			}
 			remove
 			{
+				InitPublishOptionsDialogEventHandler previous = m_InitPublishOptionsDialog;
 				m_InitPublishOptionsDialog = (InitPublishOptionsDialogEventHandler)System.Delegate.Remove(m_InitPublishOptionsDialog, value);
-				DecrementHandlerCount();
+				if (m_InitPublishOptionsDialog != previous)
+					DecrementHandlerCount();
 			}
 		}
 		[SpecialName]
