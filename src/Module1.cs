@@ -740,7 +740,7 @@ internal partial class Module1
         manager.raise_PageCancelled(manager, args);
     }
 
-    internal static unsafe NordaRia.PlottingServices.CPlotReactor* TakePlotReactorHandle(NativeHandle05* a)
+    internal static unsafe NordaRia.PlottingServices.CPlotReactor* TakePlotReactorHandle(PlotReactorHandle* a)
     {
         // Reading the pointer and then clearing the slot hands ownership to the caller, so the
         // slot can no longer release or reuse it.
@@ -759,7 +759,7 @@ internal partial class Module1
         odrxFree(p);
     }
 
-    internal static unsafe NativeHandle05* SetPlotReactorHandle(NativeHandle05* a, NordaRia.PlottingServices.CPlotReactor* pObject, OdRxObjMod objMod)
+    internal static unsafe PlotReactorHandle* SetPlotReactorHandle(PlotReactorHandle* a, NordaRia.PlottingServices.CPlotReactor* pObject, OdRxObjMod objMod)
     {
         *(nint*)(&*a) = (nint)pObject;
         return a;
@@ -1043,7 +1043,7 @@ internal partial class Module1
         return (NordaRia.Publishing.Publisher)handle.Target;
     }
 
-    internal static unsafe NordaRia.Publishing.MgDwfMetadataManagerReactor* TakeMetadataReactorHandle(NativeHandle06* a)
+    internal static unsafe NordaRia.Publishing.MgDwfMetadataManagerReactor* TakeMetadataReactorHandle(MetadataReactorHandle* a)
     {
         // Ownership moves to the caller and the slot is left empty.
         var result = *(nint*)(&*a);
@@ -1061,7 +1061,7 @@ internal partial class Module1
         odrxFree(p);
     }
 
-    internal static unsafe NativeHandle06* SetMetadataReactorHandle(NativeHandle06* a, NordaRia.Publishing.MgDwfMetadataManagerReactor* pObject, OdRxObjMod objMod)
+    internal static unsafe MetadataReactorHandle* SetMetadataReactorHandle(MetadataReactorHandle* a, NordaRia.Publishing.MgDwfMetadataManagerReactor* pObject, OdRxObjMod objMod)
     {
         *(nint*)(&*a) = (nint)pObject;
         return a;

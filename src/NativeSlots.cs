@@ -9,8 +9,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PointFilterHandle { private long handle; }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PointMonitorHandle { private long handle; }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PublisherHandle { private long handle; }
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeHandle05 { private long pointer; }
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeHandle06 { private long pointer; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PlotReactorHandle { private long pointer; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct MetadataReactorHandle { private long pointer; }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PlotPageInfoHandle { private long pointer; }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct JigDimensionHandle { private long pointer; }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct RxObjectRef { private long pointer; }

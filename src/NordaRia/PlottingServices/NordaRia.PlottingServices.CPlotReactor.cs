@@ -24,9 +24,9 @@ namespace NordaRia.PlottingServices
 			{
 				// The slot takes the new block and hands it straight on; the host's manager holds
 				// it from here and releases it when it is removed.
-				NativeHandle05 reactor;
-				Module1.SetPlotReactorHandle(&reactor, (CPlotReactor*)Module1.AllocRxBlock((ulong)sizeof(CPlotReactor)), new OdRxObjMod());
-				m_pPlotReactor = Module1.TakePlotReactorHandle(&reactor);
+				PlotReactorHandle reactorSlot;
+				Module1.SetPlotReactorHandle(&reactorSlot, (CPlotReactor*)Module1.AllocRxBlock((ulong)sizeof(CPlotReactor)), new OdRxObjMod());
+				m_pPlotReactor = Module1.TakePlotReactorHandle(&reactorSlot);
 				NativeMethods.AddPlotReactor(NativeMethods.gcplPlotReactorMgrPtr(), (GcPlPlotReactor*)m_pPlotReactor);
 			}
 		}

@@ -332,9 +332,9 @@ namespace NordaRia.Publishing
 		{
 			if (m_nHandlers++ == 0)
 			{
-				NativeHandle06 reactor;
-				Module1.SetMetadataReactorHandle(&reactor, (MgDwfMetadataManagerReactor*)Module1.AllocMetadataBlock((ulong)sizeof(MgDwfMetadataManagerReactor)), new OdRxObjMod());
-				m_pReactor = Module1.TakeMetadataReactorHandle(&reactor);
+				MetadataReactorHandle reactorSlot;
+				Module1.SetMetadataReactorHandle(&reactorSlot, (MgDwfMetadataManagerReactor*)Module1.AllocMetadataBlock((ulong)sizeof(MgDwfMetadataManagerReactor)), new OdRxObjMod());
+				m_pReactor = Module1.TakeMetadataReactorHandle(&reactorSlot);
 				Module1.SetPublisherHandle(Module1.AllocPublisherHandle(&m_pReactor->m_publisher), this);
 				NativeMethods.gcdmmAddReactor((GcDMMReactor*)m_pReactor);
 			}
