@@ -22,7 +22,7 @@ internal struct AllocationHeader
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
 	internal struct Buffer
 	{
-		private int m_size;
+		private int m_nRefCounter;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 16)]

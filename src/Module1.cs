@@ -394,9 +394,9 @@ internal partial class Module1
         return (HnBufferRef.Buffer*)(checked(*(nint*)(&*a) - 16));
     }
 
-    internal static unsafe EsEntryRef.Buffer* EsBufferOf(EsEntryRef* a)
+    internal static unsafe DsdEntryRef.Buffer* DsdEntryBufferOf(DsdEntryRef* a)
     {
-        return (EsEntryRef.Buffer*)(checked(*(nint*)(&*a) - 16));
+        return (DsdEntryRef.Buffer*)(checked(*(nint*)(&*a) - 16));
     }
 
     internal static unsafe void IncrementHnRefCount(HnBufferRef.Buffer* a)
@@ -404,7 +404,7 @@ internal partial class Module1
         (*(int*)(&*a))++;
     }
 
-    internal static unsafe void IncrementEsRefCount(EsEntryRef.Buffer* a)
+    internal static unsafe void IncrementDsdEntryRefCount(DsdEntryRef.Buffer* a)
     {
         (*(int*)(&*a))++;
     }
@@ -535,23 +535,23 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void SwapEsEntries(EsEntryRef* a)
+    internal static unsafe void SwapDsdEntries(DsdEntryRef* a)
     {
         var src = evk(a);
         evf(a, evj(a), src);
     }
 
-    internal static unsafe GcPlDSDEntry* GetEsEntryFirst(EsEntryRef* a)
+    internal static unsafe GcPlDSDEntry* GetDsdEntryFirst(DsdEntryRef* a)
     {
         return evj(a);
     }
 
-    internal static unsafe GcPlDSDEntry* GetEsEntrySecond(EsEntryRef* a)
+    internal static unsafe GcPlDSDEntry* GetDsdEntrySecond(DsdEntryRef* a)
     {
         return evk(a);
     }
 
-    internal static unsafe GcPlDSDEntry* GetEsEntryData(EsEntryRef* a)
+    internal static unsafe GcPlDSDEntry* GetDsdEntryData(DsdEntryRef* a)
     {
         return (GcPlDSDEntry*)(*(nint*)(&*a));
     }
@@ -875,7 +875,7 @@ internal partial class Module1
         return (GcDMMWideString*)(*(nint*)(&*a));
     }
 
-    internal static unsafe GcDMMWideString* GetWideStringPtr(WideStringRef* a)
+    internal static unsafe GcDMMWideString* GetWideStringItem(WideStringRef* a)
     {
         return fax(a);
     }
@@ -907,7 +907,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe GcDMMWideString* GetWideStringPtrFromIm(WideStringRef* a)
+    internal static unsafe GcDMMWideString* GetWideStringPtr(WideStringRef* a)
     {
         return kjl(a);
     }
@@ -921,7 +921,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void IncrementIjRefCount(AllocationHeader.Buffer* a)
+    internal static unsafe void IncrementPlotPropertyRefCount(AllocationHeader.Buffer* a)
     {
         (*(int*)(&*a))++;
     }
@@ -963,19 +963,19 @@ internal partial class Module1
         fcc(pObject);
     }
 
-    internal static unsafe AllocationHeader.Buffer* IjBufferOf(AllocationHeader* a)
+    internal static unsafe AllocationHeader.Buffer* PlotPropertyBufferOf(AllocationHeader* a)
     {
         return (AllocationHeader.Buffer*)(checked(*(nint*)(&*a) - 16));
     }
 
-    internal static unsafe void FreeIjBuffer(AllocationHeader* a)
+    internal static unsafe void FreePlotPropertyBuffer(AllocationHeader* a)
     {
-        // The header pointer, 16 bytes below the data, is passed, matching how IjBufferOf locates
+        // The header pointer, 16 bytes below the data, is passed, matching how PlotPropertyBufferOf locates
         // it.
         fcg((AllocationHeader.Buffer*)(checked(*(nint*)(&*a) - 16)));
     }
 
-    internal static unsafe void IncrementImRefCount(WideStringRef.Buffer* a)
+    internal static unsafe void IncrementWideStringRefCount(WideStringRef.Buffer* a)
     {
         (*(int*)(&*a))++;
     }
@@ -989,7 +989,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe WideStringRef.Buffer* ImBufferOf(WideStringRef* a)
+    internal static unsafe WideStringRef.Buffer* WideStringBufferOf(WideStringRef* a)
     {
         return (WideStringRef.Buffer*)(checked(*(nint*)(&*a) - 16));
     }
@@ -1097,12 +1097,12 @@ internal partial class Module1
         return (GcDMMResourceInfo*)(*(nint*)(&*a));
     }
 
-    internal static unsafe ResourceInfoRef.Buffer* IvBufferOf(ResourceInfoRef* a)
+    internal static unsafe ResourceInfoRef.Buffer* ResourceInfoBufferOf(ResourceInfoRef* a)
     {
         return (ResourceInfoRef.Buffer*)(checked(*(nint*)(&*a) - 16));
     }
 
-    internal static unsafe void IncrementIvRefCount(ResourceInfoRef.Buffer* a)
+    internal static unsafe void IncrementResourceInfoRefCount(ResourceInfoRef.Buffer* a)
     {
         (*(int*)(&*a))++;
     }
@@ -1170,7 +1170,7 @@ internal partial class Module1
         gfc((OdRxObject*)a);
     }
 
-    internal static unsafe void ReleaseIxObject(RxObjectRef* a)
+    internal static unsafe void ReleaseRxObjectRef(RxObjectRef* a)
     {
         gfc((OdRxObject*)a);
     }

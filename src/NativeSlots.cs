@@ -32,7 +32,7 @@ internal struct HlBufferRef { private long m_pData; [StructLayout(LayoutKind.Seq
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct HnBufferRef { private long m_pData; [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct Buffer { private int m_nRefCounter; } }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct EsEntryRef { private long m_pData; [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct Buffer { private int m_nRefCounter; } }
+internal struct DsdEntryRef { private long m_pData; [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct Buffer { private int m_nRefCounter; } }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct HqBufferRef { private long m_pData; [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct Buffer { private int m_nRefCounter; } }
 [StructLayout(LayoutKind.Sequential, Size = 8)]

@@ -37,9 +37,9 @@ internal partial class Module1
     internal static unsafe void fbg(GcDMMWideString* a, GcDMMWideString* b) => Host.Assign(new IntPtr(a), new IntPtr(b));
 
     // Arrays: the begin and end of the elements, and the destruction of a range of them.
-    internal static unsafe GcPlDSDEntry* evj(EsEntryRef* a) => (GcPlDSDEntry*)(*(nint*)a);
-    internal static unsafe GcPlDSDEntry* evk(EsEntryRef* a) => End<GcPlDSDEntry>(*(nint*)a);
-    internal static unsafe void evf(EsEntryRef* a, GcPlDSDEntry* begin, GcPlDSDEntry* end) => Host.DestroyRange(new IntPtr(begin), new IntPtr(end));
+    internal static unsafe GcPlDSDEntry* evj(DsdEntryRef* a) => (GcPlDSDEntry*)(*(nint*)a);
+    internal static unsafe GcPlDSDEntry* evk(DsdEntryRef* a) => End<GcPlDSDEntry>(*(nint*)a);
+    internal static unsafe void evf(DsdEntryRef* a, GcPlDSDEntry* begin, GcPlDSDEntry* end) => Host.DestroyRange(new IntPtr(begin), new IntPtr(end));
     internal static unsafe GcDMMEPlotProperty* kjj(AllocationHeader* a) => (GcDMMEPlotProperty*)(*(nint*)a);
     internal static unsafe GcDMMEPlotProperty* ezq(AllocationHeader* a) => End<GcDMMEPlotProperty>(*(nint*)a);
     internal static unsafe void ezp(AllocationHeader* a, GcDMMEPlotProperty* begin, GcDMMEPlotProperty* end) => Host.DestroyRange(new IntPtr(begin), new IntPtr(end));
