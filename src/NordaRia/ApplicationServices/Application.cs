@@ -152,11 +152,11 @@ namespace NordaRia.ApplicationServices
 			}
 			else
 			{
-				EventArgs e2 = new EventArgs();
-				object sender2 = new Application();
+				EventArgs e = new EventArgs();
+				object sender = new Application();
 				if (m_pEndCustomizationModeEvent != null)
 				{
-					m_pEndCustomizationModeEvent(sender2, e2);
+					m_pEndCustomizationModeEvent(sender, e);
 				}
 			}
 		}

@@ -23,13 +23,13 @@ namespace NordaRia.ApplicationServices
         /// </summary>
         internal unsafe void reactorAddRef(int bit)
         {
-            if (m_editorReactor == null)
+            if (m_documentReactor == null)
             {
-                m_editorReactor = (CDocumentReactor*)Module1.odrxAlloc((ulong)sizeof(CDocumentReactor));
-                *(nint*)&m_editorReactor->m_document = (nint)GCHandle.Alloc(this);
-                NativeMethods.gcDocManagerAddDocumentReactor(m_editorReactor, GetImpObj());
+                m_documentReactor = (CDocumentReactor*)Module1.odrxAlloc((ulong)sizeof(CDocumentReactor));
+                *(nint*)&m_documentReactor->m_document = (nint)GCHandle.Alloc(this);
+                NativeMethods.gcDocManagerAddDocumentReactor(m_documentReactor, GetImpObj());
             }
-            m_editorReactor->m_refs++;
+            m_documentReactor->m_refs++;
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace NordaRia.ApplicationServices
         /// </summary>
         internal unsafe void reactorRelease(int bit)
         {
-            if (m_editorReactor != null && --m_editorReactor->m_refs == 0)
+            if (m_documentReactor != null && --m_documentReactor->m_refs == 0)
             {
                 DropReactor();
             }
@@ -46,14 +46,14 @@ namespace NordaRia.ApplicationServices
 
         internal unsafe void DropReactor()
         {
-            if (m_editorReactor == null)
+            if (m_documentReactor == null)
             {
                 return;
             }
-            NativeMethods.gcDocManagerRemoveDocumentReactor(m_editorReactor, GetImpObj());
-            Module1.DestroyGcHandleSlot(&m_editorReactor->m_document);
-            Module1.odrxFree(m_editorReactor);
-            m_editorReactor = null;
+            NativeMethods.gcDocManagerRemoveDocumentReactor(m_documentReactor, GetImpObj());
+            Module1.DestroyGcHandleSlot(&m_documentReactor->m_document);
+            Module1.odrxFree(m_documentReactor);
+            m_documentReactor = null;
         }
     }
 }

@@ -74,7 +74,7 @@ namespace NordaRia.ApplicationServices {
     private NordaRia.GraphicsSystem.Manager m_gsManager;
 
     // Need for Event
-    internal unsafe CDocumentReactor* m_editorReactor;
+    internal unsafe CDocumentReactor* m_documentReactor;
     internal CommandEventHandler m_pCommandFailedEvent;
     internal CommandEventHandler m_pCommandCancelledEvent;
     internal CommandEventHandler m_pCommandEndedEvent;
@@ -171,8 +171,8 @@ namespace NordaRia.ApplicationServices {
 
     public static unsafe Document FromAcadDocument(Object acadDocument) {
       // GetIUnknownForObject throws ArgumentNullException when acadDocument is null.
-      IntPtr idisp = Marshal.GetIUnknownForObject(acadDocument);
-      return Document.FromAcadDocumentWorker((IUnknown*)(idisp.ToPointer()));
+      IntPtr unknown = Marshal.GetIUnknownForObject(acadDocument);
+      return Document.FromAcadDocumentWorker((IUnknown*)(unknown.ToPointer()));
     }
 
     /// <summary>

@@ -484,7 +484,7 @@ namespace NordaRia.EditorInput
     {
         #region Constructors
         internal unsafe SelectionRemovedEventArgs(int ssgetFlags, GcEdSelectionSetService* service,
-            NativeSelectionSet* selectionSet, NativeSelectionSet* subSelectionSet, NativeIndexList* removeIndexes,NativeSubentIndexList* removeSubentIndeces)
+            NativeSelectionSet* selectionSet, NativeSelectionSet* subSelectionSet, NativeIndexList* removeIndexes,NativeSubentIndexList* removeSubentIndexes)
         {
             mFlags = (SelectionFlags)ssgetFlags;
             if (selectionSet != null)
@@ -499,8 +499,8 @@ namespace NordaRia.EditorInput
 
             // The native index lists are stored as raw pointers and are not read or freed anywhere
             // in this class.
-            mpRemoveIndces=removeIndexes;
-            m_pRemoveSubentIndeces=removeSubentIndeces;
+            mpRemoveIndexes=removeIndexes;
+            mpRemoveSubentIndexes=removeSubentIndexes;
             mSelSetService = service;
         }
         #endregion
@@ -526,8 +526,8 @@ namespace NordaRia.EditorInput
         private SelectionFlags mFlags;
         private SelectionSetDelayMarshalled mSelection;
         private SelectionSetDelayMarshalled mRemovedObjects;
-        private unsafe NativeIndexList* mpRemoveIndces;
-        private unsafe NativeSubentIndexList* m_pRemoveSubentIndeces;
+        private unsafe NativeIndexList* mpRemoveIndexes;
+        private unsafe NativeSubentIndexList* mpRemoveSubentIndexes;
         private unsafe GcEdSelectionSetService* mSelSetService;
         #endregion
 

@@ -116,9 +116,9 @@ namespace NordaRia.EditorInput {
         }
         this.mKeywords = new KeywordCollection();
         for (int i = 0; i < localNames.Length; i++) {
-          string sl = localNames[i];
+          string localName = localNames[i];
           // The local name also serves as the display name.
-          this.mKeywords.Add(globalNames[i], sl, sl, true, true);
+          this.mKeywords.Add(globalNames[i], localName, localName, true, true);
         }
         // The default is taken as written and is not checked against the keyword names.
         if (defaultKeyword != null) {
@@ -175,9 +175,9 @@ namespace NordaRia.EditorInput {
       return null;
     }
 
-    protected static string[] ParseLocalKeyword(string displayKeyword) {
+    protected static string[] ParseLocalKeyword(string localKeywords) {
       char[] separator = new char[] { '/', ' ' };
-      return displayKeyword.Split(separator);
+      return localKeywords.Split(separator);
     }
   }
 
