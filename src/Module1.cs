@@ -266,17 +266,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsObjRxPtrNull(OdRxObjectPtr* a)
     {
-        bool result;
         // A smart pointer is empty exactly when its single stored pointer is zero.
-        if (*(nint*)(&*a) == 0)
-        {
-            result = true;
-        }
-        else
-        {
-            result = false;
-        }
-        return result;
+        return *(nint*)(&*a) == 0;
     }
 
     internal static unsafe OdDbObjectId* ObjectIdArrayItemPtr(NativeSelectionSet* a, int arrayIndex)
@@ -310,33 +301,24 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TestFlag(int nFlags, int cb)
+    internal static bool TestFlag(int nFlags, int flag)
     {
-        int result;
-        // The result is true if any bit of cb is set in nFlags. With nFlags 5 and cb 6 it returns
-        // true, because bit 4 overlaps, even though bit 2 is clear.
-        if ((nFlags & cb) == 0)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return result != 0;
+        // The result is true if any bit of flag is set in nFlags. With nFlags 5 and flag 6 it
+        // returns true, because bit 4 overlaps, even though bit 2 is clear.
+        return (nFlags & flag) != 0;
     }
 
-    internal static void SetFlag(ref int nFlags, int cb, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAdd)
+    internal static void SetFlag(ref int nFlags, int flag, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAdd)
     {
         if (bAdd)
         {
-            nFlags |= cb;
+            nFlags |= flag;
         }
         else
         {
-            // Clearing with the complement of cb removes every bit in cb and leaves all other bits
-            // unchanged. For example, 7 with cb 2 becomes 5.
-            nFlags &= ~cb;
+            // Clearing with the complement of flag removes every bit in flag and leaves all other
+            // bits unchanged. For example, 7 with flag 2 becomes 5.
+            nFlags &= ~flag;
         }
     }
 
@@ -693,10 +675,10 @@ internal partial class Module1
     {
         // Page info and plot info are wrapped from the same native pointers that the reactor
         // received.
-        var ptr = new System.IntPtr((void*)pageInfo);
-        var ptr2 = new System.IntPtr((void*)plotInfo);
-        var value = new NordaRia.PlottingServices.PlotInfo(ptr2, false);
-        var args = new NordaRia.PlottingServices.BeginPageEventArgs(new NordaRia.PlottingServices.PlotPageInfo(ptr, false), value, bLastPage);
+        var pageInfoPtr = new System.IntPtr((void*)pageInfo);
+        var plotInfoPtr = new System.IntPtr((void*)plotInfo);
+        var value = new NordaRia.PlottingServices.PlotInfo(plotInfoPtr, false);
+        var args = new NordaRia.PlottingServices.BeginPageEventArgs(new NordaRia.PlottingServices.PlotPageInfo(pageInfoPtr, false), value, bLastPage);
         var manager = new NordaRia.PlottingServices.PlotReactorManager();
         manager.raise_BeginPage(manager, args);
     }
@@ -1206,15 +1188,15 @@ internal partial class Module1
 
     internal static unsafe char* ConvertComBstrToChars(ATL.CComBSTR* a)
     {
-        var num = (ulong)(*(nint*)(&*a));
+        var bstr = (ulong)(*(nint*)(&*a));
         // A null BSTR comes back as null instead of as an empty allocated string.
-        if (num == 0)
+        if (bstr == 0)
         {
             return null;
         }
         // Copying by byte length keeps embedded nulls and odd byte counts. The caller owns the new
         // BSTR and must free it.
-        return SysAllocStringByteLen((sbyte*)num, SysStringByteLen((char*)num));
+        return SysAllocStringByteLen((sbyte*)bstr, SysStringByteLen((char*)bstr));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
