@@ -76,20 +76,20 @@ namespace NordaRia.ApplicationServices
 		public static UserConfigurationManager UserConfigurationManager => m_userConfigMan;
 
 		/// <summary>
-		/// Both accessors always throw with status 3, as do DisplayTextScreen, NonInPlaceMainWindow
-		/// and two of the InvokeContextHelp overloads.
+		/// Both accessors always throw with ErrorStatus.NotApplicable, as do DisplayTextScreen,
+		/// NonInPlaceMainWindow and two of the InvokeContextHelp overloads.
 		/// </summary>
 		public static bool IsInCustomizationMode
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				throw new Exception((ErrorStatus)3);
+				throw new Exception(ErrorStatus.NotApplicable);
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				throw new Exception((ErrorStatus)3);
+				throw new Exception(ErrorStatus.NotApplicable);
 			}
 		}
 
@@ -98,16 +98,16 @@ namespace NordaRia.ApplicationServices
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				throw new Exception((ErrorStatus)3);
+				throw new Exception(ErrorStatus.NotApplicable);
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				throw new Exception((ErrorStatus)3);
+				throw new Exception(ErrorStatus.NotApplicable);
 			}
 		}
 
-		public static Window NonInPlaceMainWindow => throw new Exception((ErrorStatus)3);
+		public static Window NonInPlaceMainWindow => throw new Exception(ErrorStatus.NotApplicable);
 
 		public static DocumentWindowCollection DocumentWindowCollection => m_docWinMan;
 
@@ -171,12 +171,12 @@ namespace NordaRia.ApplicationServices
 
 		public static void InvokeContextHelp(IntPtr window, int contextId, string helpPrefix)
 		{
-			throw new Exception((ErrorStatus)3);
+			throw new Exception(ErrorStatus.NotApplicable);
 		}
 
 		public static void InvokeContextHelp(IntPtr window, int contextId, string helpPrefix, HelpEventArgs hlpevent)
 		{
-			throw new Exception((ErrorStatus)3);
+			throw new Exception(ErrorStatus.NotApplicable);
 		}
 
 		/// <summary>

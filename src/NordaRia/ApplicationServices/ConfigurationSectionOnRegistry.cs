@@ -26,7 +26,7 @@ namespace NordaRia.ApplicationServices
 		{
 			if (m_readOnly)
 			{
-				throw new Exception((ErrorStatus)59);
+				throw new Exception(ErrorStatus.NotOpenForWrite);
 			}
 		}
 

@@ -99,62 +99,62 @@ namespace NordaRia.ApplicationServices {
     /// </summary>
     internal void FireCommandFailed(CommandEventArgs e) {
       if (m_pCommandFailedEvent != null)
-        m_pCommandFailedEvent((object)this, e);
+        m_pCommandFailedEvent(this, e);
     }
 
     internal void FireCommandCancelled(CommandEventArgs e) {
       if (m_pCommandCancelledEvent != null)
-        m_pCommandCancelledEvent((object)this, e);
+        m_pCommandCancelledEvent(this, e);
     }
 
     internal void FireCommandEnded(CommandEventArgs e) {
       if (m_pCommandEndedEvent != null)
-        m_pCommandEndedEvent((object)this, e);
+        m_pCommandEndedEvent(this, e);
     }
 
     internal void FireCommandWillStart(CommandEventArgs e) {
       if (m_pCommandWillStartEvent != null)
-        m_pCommandWillStartEvent((object)this, e);
+        m_pCommandWillStartEvent(this, e);
     }
 
     internal void FireUnknownCommand(UnknownCommandEventArgs e) {
       if (m_pUnknownCommandEvent != null)
-        m_pUnknownCommandEvent((object)this, e);
+        m_pUnknownCommandEvent(this, e);
     }
 
     internal void FireLispCancelled(System.EventArgs e) {
       if (m_pLispCancelledEvent != null)
-        m_pLispCancelledEvent((object)this, e);
+        m_pLispCancelledEvent(this, e);
     }
 
     internal void FireLispWillStart(LispWillStartEventArgs e) {
       if (m_pLispWillStartEvent != null)
-        m_pLispWillStartEvent((object)this, e);
+        m_pLispWillStartEvent(this, e);
     }
 
     internal void FireLispEnded(EventArgs e) {
       if (m_pLispEndedEvent != null)
-        m_pLispEndedEvent((object)this, e);
+        m_pLispEndedEvent(this, e);
     }
 
     internal void FireBeginDocumentClose(DocumentBeginCloseEventArgs e) {
       if (m_pBeginDocumentCloseEvent != null)
-        m_pBeginDocumentCloseEvent((object)this, e);
+        m_pBeginDocumentCloseEvent(this, e);
     }
 
     internal void FireCloseAborted(EventArgs e) {
       if (m_pCloseAbortedEvent != null)
-        m_pCloseAbortedEvent((object)this, e);
+        m_pCloseAbortedEvent(this, e);
     }
 
     internal void FireCloseWillStart(EventArgs e) {
       if (m_pCloseWillStartEvent != null)
-        m_pCloseWillStartEvent((object)this, e);
+        m_pCloseWillStartEvent(this, e);
     }
 
     internal void FireImpliedSelectionChanged(EventArgs e) {
       if (m_pImpliedSelectionChangedEvent != null)
-        m_pImpliedSelectionChangedEvent((object)this, e);
+        m_pImpliedSelectionChangedEvent(this, e);
     }
 
     /// <summary>
@@ -362,7 +362,7 @@ namespace NordaRia.ApplicationServices {
     public unsafe NordaRia.GraphicsSystem.Manager GraphicsManager {
       get {
         if (m_gsManager == null) {
-          IntPtr ptr = new IntPtr(gcgsGetGsManager((long)0));
+          IntPtr ptr = new IntPtr(gcgsGetGsManager(0));
           m_gsManager = new NordaRia.GraphicsSystem.Manager(ptr);
         }
         return m_gsManager;

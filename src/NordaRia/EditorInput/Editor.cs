@@ -280,7 +280,7 @@ namespace NordaRia.EditorInput
         {
             // Hands over the record's unmanaged pointer, so value must be non-null and its
             // UnmanagedObject must still be live. The second argument is always 0 here.
-            Module1.gcedSetCurrentView((OdDbViewTableRecord*)((IntPtr)value.UnmanagedObject).ToPointer(), 0);
+            Module1.gcedSetCurrentView((OdDbViewTableRecord*)value.UnmanagedObject.ToPointer(), 0);
         }
         // Regenerate the graphics
         public void Regen()
@@ -481,29 +481,23 @@ namespace NordaRia.EditorInput
         }
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2)
         {
-            // The cast on null picks the overload that takes a SelectionFilter, which makes the
-            // call unambiguous.
-            return SelectCrossingWindow(pt1, pt2, (SelectionFilter)null);
+            return SelectCrossingWindow(pt1, pt2, null);
         }
         public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon)
         {
-            // The cast on null picks the SelectionFilter overload.
-            return SelectCrossingPolygon(polygon, (SelectionFilter)null);
+            return SelectCrossingPolygon(polygon, null);
         }
         public PromptSelectionResult SelectFence(Point3dCollection fence)
         {
-            // The cast on null picks the SelectionFilter overload.
-            return SelectFence(fence, (SelectionFilter)null);
+            return SelectFence(fence, null);
         }
         public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2)
         {
-            // The cast on null picks the SelectionFilter overload.
-            return SelectWindow(pt1, pt2, (SelectionFilter)null);
+            return SelectWindow(pt1, pt2, null);
         }
         public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon)
         {
-            // The cast on null picks the SelectionFilter overload.
-            return SelectWindowPolygon(polygon, (SelectionFilter)null);
+            return SelectWindowPolygon(polygon, null);
         }
         ///////////////////////////////////////////////////////
         public bool MouseHasMoved
@@ -518,7 +512,7 @@ namespace NordaRia.EditorInput
             get
             {
                 // Any nonzero return counts as dragging, and 0 counts as not dragging.
-                return Module1.gcedIsDragging() == 0 ? false : true;
+                return Module1.gcedIsDragging() != 0;
             }
         }
         public Document Document

@@ -298,7 +298,7 @@ namespace NordaRia.EditorInput
             // The set itself is handed out as its own enumerator, so every enumeration of one
             // instance shares a single position. Two loops over the same set at once interleave
             // rather than each seeing every item.
-            return (System.Collections.IEnumerator)(object)this;
+            return this;
         }
 
         public sealed override ObjectId[] GetObjectIds()
@@ -349,7 +349,7 @@ namespace NordaRia.EditorInput
         {
             // The set itself is returned as the enumerator, so enumerations of one instance share
             // a position and must not run side by side.
-            return (System.Collections.IEnumerator)(object)this;
+            return this;
         }
 
         public sealed override ObjectId[] GetObjectIds()
@@ -858,8 +858,7 @@ namespace NordaRia.EditorInput
         public sealed override string ToString(IFormatProvider provider)
         {
             // The base class's status is formatted, not the private mStatus field, then the set.
-            SelectionSet a = mValue;
-            return string.Format("({0},{1})", Status, a);
+            return string.Format("({0},{1})", Status, mValue);
         }
         #endregion
 

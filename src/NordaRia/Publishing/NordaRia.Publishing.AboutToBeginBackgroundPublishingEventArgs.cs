@@ -22,8 +22,7 @@ namespace NordaRia.Publishing
 		{
 			m_dsddata = null;
 			m_jobwillpublishinbackground = false;
-			IntPtr tempIntPtr = new IntPtr(0);
-			m_pPublishBeforeJobInfo = tempIntPtr;
+			m_pPublishBeforeJobInfo = IntPtr.Zero;
 		}
 		/// <summary>
 		/// The native job-info pointer is stored as given; this class neither checks nor releases

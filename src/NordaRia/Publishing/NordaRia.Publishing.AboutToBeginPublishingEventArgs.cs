@@ -21,8 +21,7 @@ namespace NordaRia.Publishing
 			m_dsddata = null;
 			m_plotlogger = null;
 			m_jobwillpublishinbackground = false;
-			IntPtr tempIntPtr = new IntPtr(0);
-			m_pPublishBeginJobInfo = tempIntPtr;
+			m_pPublishBeginJobInfo = IntPtr.Zero;
 		}
 
 		/// <summary>

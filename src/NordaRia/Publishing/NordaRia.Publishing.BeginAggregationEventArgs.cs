@@ -24,8 +24,7 @@ namespace NordaRia.Publishing
 			m_dwfpassword = null;
 			m_dwffilename = null;
 			m_plotlogger = null;
-			IntPtr tempIntPtr = new IntPtr(0);
-			m_pPublishAggregationInfo = tempIntPtr;
+			m_pPublishAggregationInfo = IntPtr.Zero;
 		}
 
 		/// <summary>
