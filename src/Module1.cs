@@ -96,7 +96,7 @@ internal partial class Module1
 
     internal static unsafe EntityHandle* AllocEntityHandle(EntityHandle* a, NordaRia.DatabaseServices.Entity t)
     {
-        // The same pinning rule as the jig handle applies. The entity stays reachable until
+        // The same rule as the jig handle applies. The entity stays reachable until
         // FreeEntityHandle runs once on this slot.
         var handle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(t);
         *(nint*)(&*a) = handle;

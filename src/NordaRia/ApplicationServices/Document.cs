@@ -73,7 +73,7 @@ namespace NordaRia.ApplicationServices {
     private NordaRia.EditorInput.Editor m_editor;
     private NordaRia.GraphicsSystem.Manager m_gsManager;
 
-    // Need for Event
+    // The reactor and the handler lists behind the events below.
     internal unsafe CDocumentReactor* m_documentReactor;
     internal CommandEventHandler m_pCommandFailedEvent;
     internal CommandEventHandler m_pCommandCancelledEvent;

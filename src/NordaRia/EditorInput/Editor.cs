@@ -118,8 +118,7 @@ namespace NordaRia.EditorInput
                 m_pPromptedForAngleEvent(this, a);
         }
         /// <summary>
-        /// Raised while a drag is in progress. It has the same null guard as the other Fire
-        /// methods.
+        /// Raised as a drag starts. It has the same null guard as the other Fire methods.
         /// </summary>
         internal void FireDragging(DraggingEventArgs a)
         {
@@ -292,21 +291,20 @@ namespace NordaRia.EditorInput
         {
             Module1.gcedRedraw(0, 1);
         }
-        // Set ObjectARX version no
+        // Set the command version number
         public int InitCommandVersion(int nVersion)
         {
             // The cast to byte keeps only the low 8 bits. For example, 256 is passed as 0 and 300
             // as 44.
             return Module1.gcedInitCommandVersion((byte)nVersion);
         }
-        // Get ObjectARX version no
+        // Get the command version number
         public int GetCommandVersion()
         {
             return Module1.gcedGetCommandVersion();
         }
         ///////////////////////////////////////////////////////
         //PromptForInput//////////////////////////////////////
-        //template one PromptForInput function
         public PromptResult DoPrompt(PromptOptions opt)
         {
             // All typed Get methods route through this call, so each options type decides its own

@@ -1124,7 +1124,7 @@ namespace NordaRia.EditorInput
         internal unsafe PointFilterResult(GcEdInputPointFilterResult* @params, GcMgPointFilter* pFilter)
         {
             mpImp = @params;
-            // The filter pointer is kept alongside the result but is not used by any member shown.
+            // The filter pointer is kept alongside the result but is not used by any member.
             mpFilter = pFilter;
         }
         #endregion

@@ -34,8 +34,8 @@ namespace NordaRia.EditorInput
 	public delegate void DraggingEndedEventHandler(object sender, DraggingEndedEventArgs e);
 	public delegate void DraggingEventHandler(object sender, DraggingEventArgs e);
 	/// <summary>
-	/// Bit values are listed out of numeric order; Node (8) sits between Quadrant (16) and Center
-	/// (4), so reorder by value rather than by position when adding members.
+	/// Bit values are listed out of numeric order; Node (8) comes after ApparentIntersection (2048),
+	/// so read them by value rather than by position.
 	/// </summary>
 	public enum ObjectSnapMasks
 	{
@@ -67,8 +67,8 @@ namespace NordaRia.EditorInput
 	public delegate void PointFilterEventHandler(object sender, PointFilterEventArgs e);
 	/// <summary>
 	/// CoordinatePending (458752) is XPending | YPending | ZPending (65536 + 131072 + 262144), and
-	/// PickMask (57344) is ForcedPick | UsedPickBox | UsedObjectSnapBox | PickAborted (4096 + 8192
-	/// + 16384 + 32768); test these with a mask, not equality.
+	/// PickMask (57344) is UsedPickBox | UsedObjectSnapBox | PickAborted (8192 + 16384 + 32768);
+	/// test these with a mask, not equality.
 	/// </summary>
 	public enum PointHistoryBits
 	{

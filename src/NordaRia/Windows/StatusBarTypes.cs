@@ -1,8 +1,7 @@
 namespace NordaRia.Windows
 {
 	/// <summary>
-	/// Numbered 0 through 24 in sequence with All last, so a member inserted before All changes
-	/// All's value.
+	/// Numbered 0 through 24 in sequence with All last.
 	/// </summary>
 	public enum DefaultPane
 	{

@@ -3,7 +3,7 @@ using System;
 namespace NordaRia.Windows
 {
     // The event data of the palette and status bar delegates. No class of this assembly raises
-    // these events yet, so they carry nothing.
+    // these events, so they carry nothing.
     public sealed class PaletteActivatedEventArgs : EventArgs { }
     public sealed class PaletteAddContextMenuEventArgs : EventArgs { }
     public sealed class PalettePersistEventArgs : EventArgs { }
