@@ -393,7 +393,6 @@ internal partial class Module1
 
     internal static unsafe void ReleaseOdString(OdString* pObject)
     {
-        var target = pObject;
         var completed = false;
         // The completed flag stays false only if the call below throws. In that case the finally
         // block frees the storage before the exception propagates. On normal return nothing is
@@ -403,7 +402,7 @@ internal partial class Module1
             // A null object skips the call. It still counts as completed, so nothing is freed.
             if (pObject != null)
             {
-                glt((OdString*)(&*pObject));
+                glt(pObject);
             }
             completed = true;
         }
@@ -411,21 +410,20 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
 
     internal static unsafe void ReleaseDsdEntry(GcPlDSDEntry* pObject)
     {
-        GcPlDSDEntry* target = pObject;
         var completed = false;
         try
         {
             // This uses the same guarded pattern: storage is freed only when the call throws.
             if (pObject != null)
             {
-                gls((GcPlDSDEntry*)(&*pObject));
+                gls(pObject);
             }
             completed = true;
         }
@@ -433,7 +431,7 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
@@ -464,7 +462,6 @@ internal partial class Module1
 
     internal static unsafe void AssignOdString(OdString* pObject, OdString* value)
     {
-        OdString* target = pObject;
         var completed = false;
         // Storage is freed only if the assignment throws partway through.
         try
@@ -479,20 +476,19 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
 
     internal static unsafe void AssignDsdEntry(GcPlDSDEntry* pObject, GcPlDSDEntry* value)
     {
-        GcPlDSDEntry* target = pObject;
         var completed = false;
         try
         {
             if (pObject != null)
             {
-                gls((GcPlDSDEntry*)(&*pObject), (GcPlDSDEntry*)(&*value));
+                gls(pObject, value);
             }
             completed = true;
         }
@@ -500,7 +496,7 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
@@ -593,13 +589,12 @@ internal partial class Module1
 
     internal static unsafe void AssignPlotConfigInfo(GcPlPlotConfigInfo* pObject, GcPlPlotConfigInfo* value)
     {
-        GcPlPlotConfigInfo* target = pObject;
         var completed = false;
         try
         {
             if (pObject != null)
             {
-                gmi((GcPlPlotConfigInfo*)(&*pObject), (GcPlPlotConfigInfo*)(&*value));
+                gmi(pObject, value);
             }
             completed = true;
         }
@@ -607,7 +602,7 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
@@ -820,13 +815,12 @@ internal partial class Module1
 
     internal static unsafe void AssignPlotProperty(GcDMMEPlotProperty* pObject, GcDMMEPlotProperty* value)
     {
-        GcDMMEPlotProperty* target = pObject;
         var completed = false;
         try
         {
             if (pObject != null)
             {
-                fag((GcDMMEPlotProperty*)(&*pObject), (GcDMMEPlotProperty*)(&*value));
+                fag(pObject, value);
             }
             completed = true;
         }
@@ -834,7 +828,7 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
@@ -870,13 +864,12 @@ internal partial class Module1
 
     internal static unsafe void AssignWideString(GcDMMWideString* pObject, GcDMMWideString* value)
     {
-        GcDMMWideString* target = pObject;
         var completed = false;
         try
         {
             if (pObject != null)
             {
-                fbg((GcDMMWideString*)(&*pObject), (GcDMMWideString*)(&*value));
+                fbg(pObject, value);
             }
             completed = true;
         }
@@ -884,7 +877,7 @@ internal partial class Module1
         {
             if (!completed)
             {
-                delete((void*)target, pObject);
+                delete(pObject, pObject);
             }
         }
     }
