@@ -41,8 +41,7 @@ namespace NordaRia.ApplicationServices {
     }
 
     internal unsafe OdTransactionManager *GetImpObj() {
-      IntPtr ptr = UnmanagedObject;
-      return (OdTransactionManager *)ptr.ToPointer();
+      return (OdTransactionManager *)UnmanagedObject.ToPointer();
     }
   }
 }

@@ -89,8 +89,7 @@ namespace NordaRia.ApplicationServices {
     internal EventHandler m_pImpliedSelectionChangedEvent;
 
     internal unsafe GcApDocument *GetImpObj() {
-      IntPtr ptr = UnmanagedObject;
-      return (GcApDocument *)ptr.ToPointer();
+      return (GcApDocument *)UnmanagedObject.ToPointer();
     }
 
     /// <summary>

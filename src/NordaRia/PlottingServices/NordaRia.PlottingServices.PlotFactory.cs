@@ -41,8 +41,7 @@ namespace NordaRia.PlottingServices
 		/// </summary>
 		unsafe internal GcPlPlotFactory* GetImpObj()
 		{
-			IntPtr unmanagedObj = base.UnmanagedObject;
-			return (GcPlPlotFactory*)unmanagedObj.ToPointer();
+			return (GcPlPlotFactory*)UnmanagedObject.ToPointer();
 		}
 	}
 }

@@ -11,8 +11,7 @@ namespace NordaRia.PlottingServices
 	{
 		unsafe internal GcPlPlotInfoValidator* GetImpObj()
 		{
-			IntPtr unmanagedObj = base.UnmanagedObject;
-			return (GcPlPlotInfoValidator*)unmanagedObj.ToPointer();
+			return (GcPlPlotInfoValidator*)UnmanagedObject.ToPointer();
 		}
 		/// <summary>
 		/// The base constructor runs before the null check. A null pointer disposes the object and

@@ -13,8 +13,7 @@ namespace NordaRia.PlottingServices
 		/// </summary>
 		unsafe internal GcPlPlotProgressDialog* GetImpObj()
 		{
-			IntPtr unmanagedObj = base.UnmanagedObject;
-			return (GcPlPlotProgressDialog*)unmanagedObj.ToPointer();
+			return (GcPlPlotProgressDialog*)UnmanagedObject.ToPointer();
 		}
 		/// <summary>
 		/// The null-pointer pattern matches PlotFactory: the partly built object is disposed before

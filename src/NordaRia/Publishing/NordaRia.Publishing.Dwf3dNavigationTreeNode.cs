@@ -17,8 +17,7 @@ namespace NordaRia.Publishing
 		/// </summary>
 		unsafe internal Gc3dDwfNavTreeNode* GetImpObj()
 		{
-			IntPtr unmanagedObj = base.UnmanagedObject;
-			return (Gc3dDwfNavTreeNode*)unmanagedObj.ToPointer();
+			return (Gc3dDwfNavTreeNode*)UnmanagedObject.ToPointer();
 		}
 		/// <summary>
 		/// Unlike the plot wrappers, this constructor does not reject a null pointer.
